@@ -1,0 +1,23 @@
+using Hive.GameCenter;
+using UnityEngine;
+
+/// <summary>
+/// Opens the achievements dialog, optionally closing the current one.
+/// </summary>
+public class AchievementsListButton : IconButton
+{
+    public bool closeCurrentDialog;
+
+    private void Start()
+    {
+        OnPressed += delegate
+        {
+            ShowTreasureDialog();
+        };
+    }
+
+    private void ShowTreasureDialog()
+    {
+        GameState.Instance.OpenAchievementDialog(closeCurrentDialog);
+    }
+}

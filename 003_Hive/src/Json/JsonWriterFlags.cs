@@ -1,0 +1,16 @@
+using System;
+
+namespace Hive.Json
+{
+    /// <summary>
+    /// DoNotEscape writes string characters as they are, without escaping them.
+    /// </summary>
+    [Flags]
+    enum JsonWriterFlags
+    {
+        None                = 0,
+        SkipSpaces          = 1,
+        SkipComments        = 2,
+        DoNotEscape         = 4
+    }
+}
