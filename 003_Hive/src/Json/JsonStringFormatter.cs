@@ -13,7 +13,7 @@ namespace Hive.Json
 
 		/// <summary>
 		/// Used by the overloads that take no minify argument. The flag passed on is MinifyOutput,
-		/// not SkipSpaces, so WriteToken still indents.
+		/// which skips spaces, so the text comes out compact.
 		/// </summary>
 		public bool Minify = true;
 
@@ -158,7 +158,7 @@ namespace Hive.Json
 							if ((flags & JsonReaderFlags.SkipComments) != 0)
 							{
 								string comment;
-								ReadInlineCommentToken(out comment, flags);
+								ReadInlineCommentToken(out comment, flags | JsonReaderFlags.DoNotUnescape);
 								continue;
 							}
 							return true;
@@ -169,7 +169,7 @@ namespace Hive.Json
 							if ((flags & JsonReaderFlags.SkipComments) != 0)
 							{
 								string comment;
-								ReadBlockCommentToken(out comment, flags);
+								ReadBlockCommentToken(out comment, flags | JsonReaderFlags.DoNotUnescape);
 								continue;
 							}
 							return true;
@@ -732,11 +732,6 @@ namespace Hive.Json
 
 		private JsonValue CreateStringNode(string token)
 		{
-			// A quoted "null" is also read as a null node, so the string "null" does not survive a
-			// round trip.
-			if (token == JSON_LITERAL_NULL)
-				return null;
-
 			return new JsonValue(token);
 		}
 

@@ -3,7 +3,8 @@ using System;
 namespace Hive.Json
 {
     /// <summary>
-    /// DoNotEscape writes string characters as they are, without escaping them.
+    /// DoNotEscape writes string characters as they are, without escaping them. MinifyOutput gives
+    /// compact text: no spaces, indents or line breaks.
     /// </summary>
     [Flags]
     enum JsonWriterFlags
@@ -11,6 +12,7 @@ namespace Hive.Json
         None                = 0,
         SkipSpaces          = 1,
         SkipComments        = 2,
-        DoNotEscape         = 4
+        DoNotEscape         = 4,
+        MinifyOutput        = SkipSpaces
     }
 }

@@ -1,0 +1,93 @@
+// Stand-in for the Unity engine's Resources: reads the files shipped under a Resources folder (copied to
+// Resources/ beside the program). A ScriptableObject loads from a JSON file of the same path.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+        public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        public static T Load<T>(string path) where T : Object
+        {
+            var key = typeof(T).FullName + ":" + path;
+            if (!loaded.TryGetValue(key, out var asset))
+            {
+                asset = Create(typeof(T), path);
+                if (asset != null)
+                    asset.name = Path.GetFileName(path);
+                loaded[key] = asset;
+            }
+            return (T)asset;
+        }
+
+        static string FindFile(string path, string extension = null)
+        {
+            var dir = Path.GetDirectoryName(Path.Combine(root, path));
+            if (!Directory.Exists(dir))
+                return null;
+            return Directory.GetFiles(dir, Path.GetFileName(path) + (extension ?? ".*")).OrderBy(f => f).FirstOrDefault();
+        }
+
+        static Object Create(Type type, string path)
+        {
+            if (type == typeof(TextAsset))
+            {
+                var file = FindFile(path);
+                return file == null ? null : new TextAsset { bytes = File.ReadAllBytes(file) };
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(type))
+            {
+                var file = FindFile(path, ".json");
+                if (file == null)
+                    return null;
+                var concrete = type.IsAbstract ? AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
+                    .Single(t => type.IsAssignableFrom(t) && !t.IsAbstract) : type;
+                var asset = Activator.CreateInstance(concrete, true);
+                using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
+                    Fill(asset, doc.RootElement);
+                return (Object)asset;
+            }
+            return null;
+        }
+
+        /// <summary>Sets each serialized field named in the JSON object, base classes' private fields too.</summary>
+        static void Fill(object target, JsonElement json)
+        {
+            foreach (var property in json.EnumerateObject())
+            {
+                var field = SerializedFields(target.GetType()).FirstOrDefault(f => f.Name == property.Name);
+                if (field != null)
+                    field.SetValue(target, Convert(property.Value, field.FieldType));
+            }
+        }
+
+        static object Convert(JsonElement json, Type type)
+        {
+            if (type == typeof(string))
+                return json.GetString();
+            if (type.IsEnum)
+                return json.ValueKind == JsonValueKind.String ? Enum.Parse(type, json.GetString()) : Enum.ToObject(type, json.GetInt64());
+            if (type.IsPrimitive)
+                return System.Convert.ChangeType(json.ValueKind == JsonValueKind.True || json.ValueKind == JsonValueKind.False ? json.GetBoolean() : json.GetDouble(), type);
+            var value = Activator.CreateInstance(type, true);
+            Fill(value, json);
+            return value;
+        }
+
+        internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+        {
+            for (; type != null && type != typeof(object); type = type.BaseType)
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsNotSerialized)
+                        yield return field;
+        }
+    }
+}
