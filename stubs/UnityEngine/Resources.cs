@@ -1,5 +1,8 @@
 // Stand-in for the Unity engine's Resources: reads the files shipped under a Resources folder (copied to
-// Resources/ beside the program). A ScriptableObject loads from a JSON file of the same path.
+// Resources/ beside the program). A ScriptableObject loads from a JSON file of the same path. An asset
+// that does not exist here loads as a blank placeholder: art as an empty object, a prefab (a component
+// type) as a new object carrying that component, whose null serialized references to components and
+// GameObjects are filled with blank child parts carrying those types.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,6 +29,11 @@ namespace UnityEngine
                 loaded[key] = asset;
             }
             return (T)asset;
+        }
+
+        internal static void Reset()
+        {
+            loaded.Clear();
         }
 
         static string FindFile(string path, string extension = null)
@@ -55,7 +63,38 @@ namespace UnityEngine
                     Fill(asset, doc.RootElement);
                 return (Object)asset;
             }
-            return null;
+            if (type == typeof(GameObject))
+                return new GameObject(Path.GetFileName(path), true);
+            if (typeof(Component).IsAssignableFrom(type))
+                return Placeholder(new GameObject(Path.GetFileName(path), true), type, new Stack<Type>());
+            return (Object)Activator.CreateInstance(type, true);
+        }
+
+        /// <summary>
+        /// Adds the component and fills its null references with child parts, never looping back into a
+        /// type already being filled.
+        /// </summary>
+        static Component Placeholder(GameObject go, Type type, Stack<Type> filling)
+        {
+            var component = go.AddComponent(type);
+            filling.Push(type);
+            foreach (var field in Engine.SerializedFields(type))
+            {
+                var fieldType = field.FieldType;
+                if (field.GetValue(component) as Object != null || filling.Contains(fieldType))
+                    continue;
+                if (fieldType == typeof(GameObject) || fieldType == typeof(Transform) || fieldType == typeof(RectTransform)
+                    || typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
+                {
+                    var child = new GameObject(field.Name, true);
+                    child.transform.SetParent(go.transform, false);
+                    field.SetValue(component, fieldType == typeof(GameObject) ? child
+                        : fieldType == typeof(Transform) ? child.transform
+                        : Placeholder(child, fieldType, filling));
+                }
+            }
+            filling.Pop();
+            return component;
         }
 
         /// <summary>Sets each serialized field named in the JSON object, base classes' private fields too.</summary>
@@ -86,7 +125,7 @@ namespace UnityEngine
         {
             for (; type != null && type != typeof(object); type = type.BaseType)
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsNotSerialized)
+                    if ((field.IsPublic || field.IsDefined(typeof(SerializeField))) && !field.IsDefined(typeof(NonSerializedAttribute), false))
                         yield return field;
         }
     }
