@@ -113,6 +113,12 @@ namespace UnityEngine.SceneManagement
             return new Scene(names.FirstOrDefault(n => n.Value == name).Key);
         }
 
+        /// <summary>Moves a root object into a loaded scene, as the scene's own objects would stand there.</summary>
+        public static void MoveGameObjectToScene(GameObject go, Scene scene)
+        {
+            go.MoveToScene(scene);
+        }
+
         /// <summary>Single unloads every scene but the objects kept with DontDestroyOnLoad, and makes the new scene the active one.</summary>
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
