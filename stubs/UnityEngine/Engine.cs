@@ -92,7 +92,7 @@ namespace UnityEngine
                     action(behaviour);
         }
 
-        /// <summary>Destroys every object, empties the scenes and sets time back to its start, for a fresh run.</summary>
+        /// <summary>Destroys every object, empties the scenes, sets time back to its start and clears what the service stand-ins keep, for a fresh run.</summary>
         public static void Reset()
         {
             foreach (var go in objects.ToArray())
@@ -108,6 +108,10 @@ namespace UnityEngine
             SceneManager.Reset();
             Application.Reset();
             Resources.Reset();
+            GameAnalyticsSDK.GameAnalytics.Reset();
+            Hive.InAppPurchases.InAppPurchases.Reset();
+            Hive.Ads.Appodeal.Reset();
+            Hive.LocalNotifications.Reset();
         }
 
         static void Log(Exception e)
