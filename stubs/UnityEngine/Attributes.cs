@@ -32,6 +32,23 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>AddComponent adds the required components first, where they are missing.</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public class RequireComponent : Attribute
+    {
+        public readonly Type[] types;
+
+        public RequireComponent(Type type)
+        {
+            types = new[] { type };
+        }
+
+        public RequireComponent(Type type, Type type2)
+        {
+            types = new[] { type, type2 };
+        }
+    }
+
     public class UnityException : Exception
     {
         public UnityException(string message)

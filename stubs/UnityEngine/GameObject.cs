@@ -106,6 +106,10 @@ namespace UnityEngine
                 old.destroyed = true;
                 return transform;
             }
+            foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var required in require.types)
+                    if (GetComponent(required) == null)
+                        AddComponent(required);
             var component = (Component)Activator.CreateInstance(type, true);
             component.gameObject = this;
             component.name = name;

@@ -2,7 +2,8 @@
 // Resources/ beside the program). A ScriptableObject loads from a JSON file of the same path. An asset
 // that does not exist here loads as a blank placeholder: art as an empty object, a prefab (a component
 // type) as a new object carrying that component, whose null serialized references to components and
-// GameObjects are filled with blank child parts carrying those types.
+// GameObjects are filled with blank child parts carrying those types, and its null references to art
+// (materials, clips) with blank art.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,7 +84,10 @@ namespace UnityEngine
                 var fieldType = field.FieldType;
                 if (field.GetValue(component) as Object != null || filling.Contains(fieldType))
                     continue;
-                if (fieldType == typeof(GameObject) || fieldType == typeof(Transform) || fieldType == typeof(RectTransform)
+                if (typeof(Object).IsAssignableFrom(fieldType) && !typeof(Component).IsAssignableFrom(fieldType)
+                    && fieldType != typeof(GameObject) && !fieldType.IsAbstract)
+                    field.SetValue(component, Activator.CreateInstance(fieldType, true));
+                else if (fieldType == typeof(GameObject) || fieldType == typeof(Transform) || fieldType == typeof(RectTransform)
                     || typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
                 {
                     var child = new GameObject(field.Name, true);

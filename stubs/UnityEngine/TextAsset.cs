@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's TextAsset: the text and bytes of a file shipped under Resources.
+// Stand-in for the Unity engine's TextAsset: the text and bytes of a file shipped under Resources; the
+// text is read as UTF-8, without a byte order mark.
 namespace UnityEngine
 {
     public class TextAsset : Object
@@ -7,7 +8,7 @@ namespace UnityEngine
 
         public string text
         {
-            get { return System.Text.Encoding.UTF8.GetString(bytes); }
+            get { return new System.IO.StreamReader(new System.IO.MemoryStream(bytes)).ReadToEnd(); }
         }
     }
 }
