@@ -144,7 +144,7 @@ public class BackgroundTileMap : MonoBehaviour
 
 		int pushFloor = 0;
 		// A single non-square field pushes the floor down by its width.
-		if(FieldManager.Instance.oneField && field.settings.form != FieldForm.Square){
+		if(FieldManager.Instance.oneField && field.settings.form != GameFieldForm.Flat){
 			pushFloor = field.settings.width;
 		}
 		
@@ -165,7 +165,7 @@ public class BackgroundTileMap : MonoBehaviour
 			else if (field.hasBound)
 			{
 				// Bounded normal fields get only a top; other types get only a floor.
-				if (field.settings.type == FieldType.Normal)
+				if (field.settings.type == GameFieldType.Normal)
 				{
 					blocks.hasTop = true;
 					blocks.hasFloor = false;

@@ -13,7 +13,7 @@ public class CollectibleItem : TweenTarget {
     CollectibleItemType _type;
     public CollectibleItemType type {
         get { return _type; }
-        // Setting the type also swaps the sprite and hides the object when the type is None.
+        // Setting the type also swaps the sprite and hides the object when the type is Empty.
         set {
             _type = value;
             SetSprite ();
@@ -39,8 +39,8 @@ public class CollectibleItem : TweenTarget {
 
     void SetSprite () {
 
-        // None means an empty slot, so the object is deactivated instead of showing a sprite.
-        if (type == CollectibleItemType.None) {
+        // Empty means an empty slot, so the object is deactivated instead of showing a sprite.
+        if (type == CollectibleItemType.Empty) {
             gameObject.SetActive (false);
         } else {
             gameObject.SetActive (true);
@@ -161,7 +161,7 @@ public class CollectibleItem : TweenTarget {
     }
 
     void FlyToIcon(Character character) {
-        if (type != CollectibleItemType.None) {
+        if (type != CollectibleItemType.Empty) {
             // Pulls the item to z = -30 so it draws in front of the field while flying to the HUD.
             Vector3 position = transform.position;
             position.z = -30;

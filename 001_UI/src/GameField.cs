@@ -148,7 +148,7 @@ public class GameField : MonoBehaviour
             bool isFloor = false;
             if (settings.type == GameFieldType.Normal)
             {
-                if (settings.form == GameFieldForm.Rectangle)
+                if (settings.form == GameFieldForm.Flat)
                 {
                     floorRowIndex = -1;
                     doorYPos = -0.5f * Units.CellSize;
@@ -580,7 +580,7 @@ public class GameField : MonoBehaviour
         {
             GenerateLineRow(rowIndex);
         }
-        if (settings.type == GameFieldType.Normal && settings.form != GameFieldForm.Rectangle && FieldManager.Instance.oneField && hasBlocksUnderLadder)
+        if (settings.type == GameFieldType.Normal && settings.form != GameFieldForm.Flat && FieldManager.Instance.oneField && hasBlocksUnderLadder)
         {
             _aditionalFieldGrid = new Block[settings.width, settings.width - 1];
             for (int rowIndex = 0; rowIndex < settings.width - 1; rowIndex++)
@@ -652,7 +652,7 @@ public class GameField : MonoBehaviour
         for (int columnIndex = 0; columnIndex < settings.width; columnIndex++)
         {
             Block block = _fieldGrid[columnIndex, rowIndex];
-            if (block != null && block._type != BlockType.Spiked && block._type != BlockType.VerticalCannon && block.bonus == BonusType.Empty)
+            if (block != null && block.type != BlockType.Spiked && block.type != BlockType.VerticalCannon && block.bonus == BonusType.Empty)
             {
                 freeColumns.Add(columnIndex);
             }
@@ -785,7 +785,7 @@ public class GameField : MonoBehaviour
             }
             figures.Add(figureRow);
         }
-        if (settings.type == GameFieldType.Normal && settings.form != GameFieldForm.Rectangle && FieldManager.Instance.oneField && hasBlocksUnderLadder)
+        if (settings.type == GameFieldType.Normal && settings.form != GameFieldForm.Flat && FieldManager.Instance.oneField && hasBlocksUnderLadder)
         {
             // Each diagonal row of the ladder triangle is one cell shorter than the previous one,
             // starting at width - 1 cells.
@@ -903,7 +903,7 @@ public class GameField : MonoBehaviour
             return result;
         }
         // On a ladder field every block is its own figure.
-        if (settings.form != GameFieldForm.Rectangle)
+        if (settings.form != GameFieldForm.Flat)
         {
             result = new Figure();
             result.blocks.Add(first);

@@ -11,7 +11,7 @@ public class GameplaySettings : MonoBehaviour
 {
     public Canvas canvas;
 
-    public Button okButton;
+    public UnityEngine.UI.Button okButton;
 
     public Button gameplaySettingsButton;
 

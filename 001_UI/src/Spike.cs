@@ -28,8 +28,8 @@ public class Spike : Trap {
 
     protected override void OnCharacterStay (Character character) {
 
-        // Common spikes ignore armor; other types depend on freezed, field type and parent block.
-        if (type == SpikeType.Common) {
+        // Top spikes ignore armor; other types depend on freezed, field type and parent block.
+        if (type == SpikeType.Top) {
             if (!(hiden)) {
                 character.TakeDamage (DamageType.Pierce);
             }

@@ -203,7 +203,7 @@ public class TimeDistributedGameField : GameField {
         }
 
         // The extra grid has width - 1 rows, one for each step of the ladder.
-        if (settings.type == GameFieldType.Normal && settings.form != GameFieldForm.Simple && FieldManager.Instance.oneField && hasBlocksUnderLadder) {
+        if (settings.type == GameFieldType.Normal && settings.form != GameFieldForm.Flat && FieldManager.Instance.oneField && hasBlocksUnderLadder) {
 
             _aditionalFieldGrid = new Block[settings.width, settings.width - 1];
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 
 
-public delegate void ToogleButtonHandler(ToogleButton sender, bool isChecked);
-
 public class ToogleButton : ClickButton
 {
 	[SerializeField][HideInInspector]

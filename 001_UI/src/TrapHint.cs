@@ -88,7 +88,7 @@ public class TrapHint : MonoBehaviour
     void FixedUpdate()
     {
         // Only fields of the default type show hints, and only while uncovered.
-        if( _onTop  &&  FieldManager.Instance.fieldSettings.type == FieldType.Default )
+        if( _onTop  &&  FieldManager.Instance.fieldSettings.type == GameFieldType.Normal )
         {
             ShowHint( invisibleAndBelowCharacter  &&  nearWithCharacter );
         }

@@ -222,8 +222,6 @@ public static class Music
 	public const string MenuTheme = "Audio/Music/TempleOfSpikes_Menu_Theme";
 }
 
-public delegate void IconToogleButtonHandler(IconToogleButton sender, bool isChecked);
-
 public enum OfferType
 {
 	Inactive,
