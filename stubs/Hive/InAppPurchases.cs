@@ -91,9 +91,13 @@ namespace Hive.InAppPurchases
         {
         }
 
+        /// <summary>The products whose prices were asked for, in order.</summary>
+        public static readonly List<InAppProduct> requested = new List<InAppProduct>();
+
         /// <summary>Asks the store for the products' prices; none answers, so they stay unknown.</summary>
         public static void RequestProductsData(InAppProduct[] products)
         {
+            requested.AddRange(products);
         }
 
         /// <summary>Answers at once: not succeeded, unless a test marked the product paid.</summary>
@@ -126,6 +130,7 @@ namespace Hive.InAppPurchases
         internal static void Reset()
         {
             products.products.Clear();
+            requested.Clear();
             paid.Clear();
         }
     }
