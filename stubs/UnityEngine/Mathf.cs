@@ -41,6 +41,11 @@ namespace UnityEngine
             return (float)Math.Sqrt(f);
         }
 
+        public static float Pow(float f, float p)
+        {
+            return (float)Math.Pow(f, p);
+        }
+
         public static float Floor(float f)
         {
             return (float)Math.Floor(f);
