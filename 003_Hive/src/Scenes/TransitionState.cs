@@ -1,0 +1,6 @@
+public enum TransitionState
+{
+	NotLoaded,
+	Busy,
+	Complete
+}
