@@ -1,6 +1,5 @@
 using Hive;
 using Hive.GameCenter;
-using Hive.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using Hive;
-using Hive.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
