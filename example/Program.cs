@@ -15,14 +15,14 @@ static class Program
     {
         Application.persistentDataPath = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "Platformer", "example");
         Directory.CreateDirectory(Application.persistentDataPath);
-        SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine($"scene loaded: {scene.name}");
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => Console.WriteLine($"scene loaded: {scene.name}");
 
         var app = new GameObject("AppDelegate").AddComponent<AppDelegate>();
         Engine.Run(3f);
 
         Console.WriteLine($"products: {string.Join(", ", InAppPurchases.Products.Select(p => p.Identifier))}");
         Console.WriteLine($"product data asked for: {InAppPurchases.requested.Count} products");
-        Console.WriteLine($"achievements: {string.Join(", ", Enumerable.Range(0, 20).Select(i => GameCenter.Achievements[i].Id))}");
+        Console.WriteLine($"achievements: {string.Join(", ", Enumerable.Range(0, 20).Select(i => Achievements.Names[GameCenter.Achievements.IndexOf(GameCenter.Achievements[i])]))}");
         Console.WriteLine($"no-ads owned: {Player.IsNoAdsPurchased}; keys: {Player.NumberOfKeys}");
 
         Console.WriteLine("-- the app goes to the background");
