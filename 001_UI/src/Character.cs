@@ -85,6 +85,9 @@ public class Character : Singleton<Character>
         }
     }
 
+    /// <summary>
+    /// The world camera follows the hero from where it stands; FollowTo reads the field type itself.
+    /// </summary>
     public void SetupFollowCamera(GameFieldType type)
     {
         var camera = Game.Instance.WorldCamera;
@@ -94,7 +97,6 @@ public class Character : Singleton<Character>
             follow.canvasScaler = GameState.Instance.GetComponent<UnityEngine.UI.CanvasScaler>();
         }
         follow.target = transform;
-        follow.ResetPosition();
     }
 
     /// <summary>

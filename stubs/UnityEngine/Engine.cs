@@ -271,6 +271,13 @@ namespace UnityEngine
                 && !typeof(Object).IsAssignableFrom(type) && type != typeof(string) && !typeof(Delegate).IsAssignableFrom(type);
         }
 
+        /// <summary>As Unity's serializer, a class without a parameterless constructor is made without running one.</summary>
+        static object NewSerializable(Type type)
+        {
+            return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+                ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+        }
+
         static bool IsList(Type type)
         {
             return type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>);
@@ -291,9 +298,9 @@ namespace UnityEngine
                     value = Array.CreateInstance(type.GetElementType(), 0);
                 else if (IsList(type) || typeof(Events.UnityEventBase).IsAssignableFrom(type) && !type.IsAbstract)
                     value = Activator.CreateInstance(type);
-                else if (IsSerializableClass(type) && type.GetConstructor(Type.EmptyTypes) != null)
+                else if (IsSerializableClass(type))
                 {
-                    value = Activator.CreateInstance(type);
+                    value = NewSerializable(type);
                     FillSerializedFields(value, depth + 1);
                 }
                 if (value != null)
@@ -409,7 +416,7 @@ namespace UnityEngine
             }
             if (IsSerializableClass(value.GetType()))
             {
-                var result = Activator.CreateInstance(value.GetType(), true);
+                var result = NewSerializable(value.GetType());
                 foreach (var field in SerializedFields(value.GetType()))
                 {
                     var v = Copy(field.GetValue(value), field.FieldType, map, depth + 1);

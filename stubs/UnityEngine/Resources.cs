@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Resources: reads the files shipped under a Resources folder (copied to
-// Resources/ beside the program). A ScriptableObject loads from a JSON file of the same path. An asset
+// Resources/ beside the program). A ScriptableObject loads from a JSON file of the same path, and so do
+// the values a prefab's component sets, where the project ships them. An asset
 // that does not exist here loads as a blank placeholder: art as an empty object, a prefab (a component
 // type) as a new object carrying that component, whose null serialized references to components and
 // GameObjects are filled with blank child parts carrying those types, and its null references to art
@@ -67,7 +68,14 @@ namespace UnityEngine
             if (type == typeof(GameObject))
                 return new GameObject(Path.GetFileName(path), true);
             if (typeof(Component).IsAssignableFrom(type))
-                return Placeholder(new GameObject(Path.GetFileName(path), true), type, new Stack<Type>());
+            {
+                var prefab = Placeholder(new GameObject(Path.GetFileName(path), true), type, new Stack<Type>());
+                var file = FindFile(path, ".json");
+                if (file != null)
+                    using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
+                        Fill(prefab, doc.RootElement);
+                return prefab;
+            }
             return (Object)Activator.CreateInstance(type, true);
         }
 
