@@ -62,4 +62,61 @@ public class FieldTests
         Assert.Equal(1f, doorway.intensity);
         World.AssertNoErrors();
     }
+
+    [Theory]
+    [InlineData(4)]
+    [InlineData(5)]
+    public void EveryReleaseOrderCoversEachIndexOnce(int count)
+    {
+        foreach (Utils.ArrayType type in System.Enum.GetValues(typeof(Utils.ArrayType)))
+        {
+            Assert.Equal(Enumerable.Range(0, count), Utils.CreateCustomArray(count, type).OrderBy(i => i));
+        }
+    }
+
+    [Fact]
+    public void FreeRowsKeepTheirBlocks()
+    {
+        World.Fresh();
+        var field = World.Gameplay().GetFirstField();
+        var find = typeof(GameField).GetMethod("FindFreeRows", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+        var rows = Enumerable.Range(0, field.settings.blockLayers).SelectMany(row => (System.Collections.Generic.List<System.Collections.Generic.List<Block>>)find.Invoke(field, new object[] { row, 1 })).ToList();
+
+        Assert.NotEmpty(rows);
+        Assert.All(rows, run => Assert.NotEmpty(run));
+    }
+
+    [Fact]
+    public void ALevelWithNoLimitOfSpikesInALineBuilds()
+    {
+        World.Fresh();
+        var manager = World.Gameplay();
+        manager.fieldSettings.maxSpikesInLine = int.MaxValue;
+        manager.awakeOnStart = false;
+
+        manager.Recreate();
+
+        Assert.Equal(manager.fieldSettings.width, manager.GetFirstField().fieldGrid.GetLength(0));
+        World.AssertNoErrors();
+    }
+
+    [Fact]
+    public void EndlessModeAddsSpikesUpToItsCap()
+    {
+        World.Fresh();
+        Player.CurrentLevel = 0;
+        var manager = World.Gameplay();
+
+        for (int i = 0; i < 8; i++)
+        {
+            var chain = manager.GetComponentsInChildren<TimeDistributedGameField>();
+            chain[chain.Length - 2].fieldActivated.Invoke();
+        }
+
+        var fields = manager.GetComponentsInChildren<TimeDistributedGameField>();
+        Assert.Equal(3, fields.Length);
+        int added = fields.Last().settings.maxSpikesInLine - manager.fieldSettings.maxSpikesInLine;
+        Assert.InRange(added, 1, manager.spikesOnFieldMax + manager.spikesOnFieldIncrement + 1);
+    }
 }

@@ -131,7 +131,7 @@ public class AppDelegate : AppDelegateBase
 
         PlayerData.Instance.Save();
 
-        if(!Player.EndlessKeys && Player.NumberOfKeys < Units.MaxNumberOfKeys)
+        if(GameState.IsCreated && !Player.EndlessKeys && Player.NumberOfKeys < Units.MaxNumberOfKeys)
         {
             float timeout = (Units.MaxNumberOfKeys - Player.NumberOfKeys) * GameState.Instance.newKeyEverySeconds - Player.LastTimeOutOfNextKey;
             Hive.LocalNotifications.Schedule("keys_restored", "Temple keys are fully restored!", DateTime.UtcNow.AddSeconds(timeout));

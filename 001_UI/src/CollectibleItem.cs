@@ -223,7 +223,7 @@ public class CollectibleItem : TweenTarget {
 	/// destroyed.
 	/// </summary>
 	IEnumerator FlyTo(Transform target) {
-		Deattach (transform); 
+		Deattach (transform.parent.parent); 
 		_rigidBody.constraints = RigidbodyConstraints2D.FreezeRotation;
 		_collider.isTrigger = true;
 		float t = 0;

@@ -146,7 +146,7 @@ public class FieldManager : MonoBehaviour
         // int.MaxValue limit this is skipped.
         if (field.settings.maxSpikesInLine < field.settings.width)
         {
-            field.settings.maxSpikesInLine += additionalspikes;
+            field.settings.maxSpikesInLine += spikesOnField;
         }
         field.characterSettings = characterSettings;
 

@@ -44,6 +44,7 @@ public class FullFade : MonoBehaviour {
         while (t > 0f)
         {
             yield return null;
+            t -= Time.unscaledDeltaTime * speed;
         }
     }
 
@@ -54,6 +55,7 @@ public class FullFade : MonoBehaviour {
         while (t < 1)
         {
             yield return null;
+            t += Time.unscaledDeltaTime * speed;
         }
 
         _renderer.enabled = false;

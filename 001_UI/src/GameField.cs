@@ -331,7 +331,7 @@ public class GameField : MonoBehaviour
         // drawn again later.
         if (lastRow && GetRandomSpecialBlockType() != BlockType.Simple && rowIndex % settings.spikesVerticalDistance == 0)
         {
-            int targetSize = Utils.Random.Next(settings.minSpikesInLine, settings.maxSpikesInLine + 1);
+            int targetSize = Utils.Random.Next(settings.minSpikesInLine, Mathf.Min(settings.maxSpikesInLine, settings.width) + 1);
             while (specialBlocksCount < targetSize)
             {
                 int specialBlockSize = Utils.Random.Next(settings.minSpikeSize > 0 ? settings.minSpikeSize : 1, settings.maxSpikeSize + 1);
@@ -562,9 +562,8 @@ public class GameField : MonoBehaviour
                         }
                         freeSpaces.Add(freeSpace);
                     }
-                    // Clear empties the same list object that was just added to the result, so
-                    // every entry stored in freeSpaces also ends up empty.
-                    freeSpace.Clear();
+                    // A new list is started, so the one just stored keeps its blocks.
+                    freeSpace = new List<Block>();
                 }
             }
         }

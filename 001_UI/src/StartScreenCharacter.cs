@@ -34,8 +34,7 @@ public class StartScreenCharacter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Flags act as one-shot requests; only idle is reset, so walk and jump replay every frame
-	/// until cleared elsewhere.
+	/// Flags act as one-shot requests; each is reset once its animation is played.
 	/// </summary>
 	void Update()
 	{
@@ -48,13 +47,13 @@ public class StartScreenCharacter : MonoBehaviour
 		if (walk)
 		{
 			spriteAnimator.Play(walkAnimation);
-			idle = false;
+			walk = false;
 		}
 
 		if (jump)
 		{
 			spriteAnimator.Play(jumpAnimation);
-			idle = false;
+			jump = false;
 		}
 	}
 }

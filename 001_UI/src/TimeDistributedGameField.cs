@@ -43,7 +43,7 @@ public class TimeDistributedGameField : GameField {
         // The top row of a normal field, or row 0 of other types, gets no spikes.
         bool clearRow = settings.type == GameFieldType.Normal ? (rowIndex + 1) < settings.blockLayers : (rowIndex != 0);
         if (clearRow && GetRandomSpecialBlockType () != BlockType.Simple && (rowIndex % settings.spikesVerticalDistance) == 0) {
-            int numberOfSpikesInLine = Utils.Random.Next (settings.minSpikesInLine, settings.maxSpikesInLine + 1);
+            int numberOfSpikesInLine = Utils.Random.Next (settings.minSpikesInLine, Mathf.Min (settings.maxSpikesInLine, settings.width) + 1);
             while (spikesGenerated < numberOfSpikesInLine) {
                 int spikeSize = Utils.Random.Next (settings.minSpikeSize > 0 ? settings.minSpikeSize : 1, settings.maxSpikeSize + 1);
                 // A spike run that would push the total past maxSpikesInLine ends spike generation

@@ -62,10 +62,8 @@ public static class Utils
                 // Half orders start at the middle and wrap around; for count 5 this gives 2,3,4
                 // then 0,1, so both halves together still cover every index once.
                 for (int i = count / 2; i < count; ++i) res.Add(i);
-                // count - count/2 is the size of the upper half; for count 5 it is 3, giving 0,1,2
-                // here. Here Result then holds 2,3,4,0,1,2, six entries, and index 2 appears
-                // twice.
-                for (int i = 0; i < count - count / 2; ++i) res.Add(i);
+                // count/2 is the size of the lower half; for count 5 it is 2, giving 0,1 here.
+                for (int i = 0; i < count / 2; ++i) res.Add(i);
                 break;
             default:
                 for (int i = 0; i < count; ++i) res.Add(i);

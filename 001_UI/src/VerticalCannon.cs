@@ -28,7 +28,7 @@ public class VerticalCannon : BasicCannon
         // Launch speed for a jump height of four cells: v = sqrt(2 * g * h), with h = 4 * CellSize
         // and g scaled by the core's gravity.
         float gravity = -2f * Units.CellSize * Physics2D.gravity.y * core.gravity;
-        float speedY = Mathf.Sqrt( gravity * 8f );
+        float speedY = Mathf.Sqrt( gravity * 4f );
         
         // Horizontal speed is a whole number of cells from -4 to 4; zero is replaced by 1 so the
         // core always drifts sideways.

@@ -3,8 +3,8 @@
 // the values a prefab's component sets, where the project ships them. An asset
 // that does not exist here loads as a blank placeholder: art as an empty object, a prefab (a component
 // type) as a new object carrying that component, whose null serialized references to components and
-// GameObjects are filled with blank child parts carrying those types, and its null references to art
-// (materials, clips) with blank art.
+// GameObjects are filled with blank child parts carrying those types (a body or collider on the object
+// itself, as physics parts stand), and its null references to art (materials, clips) with blank art.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -95,6 +95,8 @@ namespace UnityEngine
                 if (typeof(Object).IsAssignableFrom(fieldType) && !typeof(Component).IsAssignableFrom(fieldType)
                     && fieldType != typeof(GameObject) && !fieldType.IsAbstract)
                     field.SetValue(component, Activator.CreateInstance(fieldType, true));
+                else if (fieldType == typeof(Rigidbody2D) || typeof(Collider2D).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
+                    field.SetValue(component, go.GetComponent(fieldType) ?? go.AddComponent(fieldType));
                 else if (fieldType == typeof(GameObject) || fieldType == typeof(Transform) || fieldType == typeof(RectTransform)
                     || typeof(Component).IsAssignableFrom(fieldType) && !fieldType.IsAbstract)
                 {

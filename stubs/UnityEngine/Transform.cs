@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine's Transform and RectTransform: a hierarchy whose world position,
 // rotation and scale compose through the parents.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform _parent;
@@ -35,11 +34,6 @@ namespace UnityEngine
         public Transform GetChild(int index)
         {
             return children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return children.ToArray().GetEnumerator();
         }
 
         public Vector3 position
@@ -97,6 +91,12 @@ namespace UnityEngine
         {
             if (_parent == parent)
                 return;
+            for (var p = parent; p != null; p = p._parent)
+                if (p == this)
+                {
+                    Debug.LogError("Cannot make '" + name + "' a child of itself.");
+                    return;
+                }
             var was = gameObject.activeInHierarchy;
             var worldPosition = position;
             var worldRotation = rotation;
