@@ -33,6 +33,7 @@ public class Character : Singleton<Character>
     int _slime;
     int _ice;
     float _direction;
+    bool _walking;
     float _turnTime;
     float _invulnerableTime;
 
@@ -111,6 +112,10 @@ public class Character : Singleton<Character>
             _direction = direction;
             _turnTime = _settings.turnDelay;
             sprite.scale = new Vector3(direction * Mathf.Abs(sprite.scale.x), sprite.scale.y, sprite.scale.z);
+        }
+        if (!_walking)
+        {
+            _walking = true;
             animator.Play(string.Format("{0}Walk", Player.CurrentCharacter));
         }
         if (_turnTime > 0f)
@@ -127,13 +132,14 @@ public class Character : Singleton<Character>
     }
 
     /// <summary>
-    /// On ice the hero slides on.
+    /// On ice the hero slides on. The hero keeps his facing, so a control that calls Stop at every
+    /// idle frame (KeyboardControls) does not undo another control's steering.
     /// </summary>
     public void Stop()
     {
-        if (_direction != 0f)
+        if (_walking)
         {
-            _direction = 0f;
+            _walking = false;
             animator.Play(string.Format("{0}Idle", Player.CurrentCharacter));
         }
         if (_ice == 0)
