@@ -48,6 +48,7 @@ public class AppTests
     {
         World.Fresh();
         var app = Launch();
+        Player.LastTimeOutOfNextKey = 0f;
         var state = World.Hud();
         Engine.Step(0.1f);
         state.numberOfKeys = 13;
