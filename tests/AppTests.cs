@@ -7,13 +7,6 @@ using Xunit;
 
 public class AppTests
 {
-    static AppDelegate Launch()
-    {
-        var app = new GameObject("AppDelegate").AddComponent<AppDelegate>();
-        Engine.Step(0.1f);
-        return app;
-    }
-
     [Fact]
     public void LaunchRegistersProductsAndAchievementsAppliesSettingsAndOpensTheStartScreen()
     {
@@ -24,7 +17,7 @@ public class AppTests
         var loaded = new System.Collections.Generic.List<string>();
         UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) => loaded.Add(scene.name);
 
-        Launch();
+        World.Launch();
 
         Assert.Equal(new[] { InAppProducts.DoubleCrystals, InAppProducts.DoubleCrystalsSale, InAppProducts.AllCharacters, InAppProducts.InfiniteKeys, InAppProducts.RemoveAds }, InAppPurchases.Products);
         Assert.All(System.Enum.GetValues<AchievementType>(), type => Assert.Equal((int)type, GameCenter.Achievements.IndexOf(GameCenter.Achievements[(int)type])));
@@ -47,7 +40,7 @@ public class AppTests
     public void PauseSavesAndSchedulesTheKeysNotificationAndResumeCancelsIt()
     {
         World.Fresh();
-        var app = Launch();
+        var app = World.Launch();
         Player.LastTimeOutOfNextKey = 0f;
         var state = World.Hud();
         Engine.Step(0.1f);
@@ -74,7 +67,7 @@ public class AppTests
     public void PauseWithoutTheHudSavesAndSchedulesNothing()
     {
         World.Fresh();
-        var app = Launch();
+        var app = World.Launch();
         Player.NumberOfKeys = 10;
 
         app.SendMessage("OnApplicationPause", true);

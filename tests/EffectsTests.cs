@@ -70,24 +70,4 @@ public class EffectsTests
 
         Assert.InRange(top - start, 3.8f * Units.CellSize, 4.2f * Units.CellSize);
     }
-
-    [Fact]
-    public void AMagnetPullsItemsOutOfTheirBlocks()
-    {
-        World.Fresh();
-        Player.CurrentCharacter = CharacterType.Scientist;
-        var field = World.Gameplay().GetFirstField();
-        var character = Character.Instance;
-        var block = field.fieldGrid.Cast<Block>().First(b => b.type == BlockType.Simple);
-        block.bonus = BonusType.Coin;
-        character.transform.position = block.transform.position + Vector3.up * Units.CellSize;
-        Engine.Step(0.02f);
-
-        character.UseItem();
-        Engine.Run(0.5f);
-
-        Assert.Same(field.transform, block.item.transform.parent);
-        Assert.True(Vector3.Distance(block.item.transform.position, character.transform.position) < Units.CellSize);
-        World.AssertNoErrors();
-    }
 }

@@ -321,29 +321,27 @@ public class GameplayTests
     }
 
     [Fact]
-    public void TheMagnetPullsTheLooseItemsNearTheHero()
+    public void TheMagnetPullsTheItemsNearTheHeroOutOfTheirBlocks()
     {
         World.Fresh();
         Player.CurrentCharacter = CharacterType.Scientist;
-        var blocks = Grid(Gameplay());
-        // Only loose items: FlyTo's Deattach would parent an item still in its block to itself (mended elsewhere).
+        var manager = Gameplay();
+        var blocks = Grid(manager);
         foreach (var block in blocks)
             block.bonus = BonusType.Empty;
         var near = blocks.Single(b => b.columnIndex == 4 && b.rowIndex == 3);
         var far = blocks.Single(b => b.columnIndex == 9 && b.rowIndex == 0);
         near.bonus = far.bonus = BonusType.Coin;
-        var items = new[] { near.item, far.item };
         var hero = Hero();
         hero.transform.position = new Vector3(4.5f, 5.5f) * Units.CellSize;
-        near.Explode();
-        far.Explode();
 
         hero.UseItem();
         Engine.Run(0.5f);
 
         Assert.Equal(1, Achievements.MagnetUse.Value);
-        Assert.InRange(Vector3.Distance(items[0].transform.position, hero.transform.position), 0f, Units.CellSize / 2f);
-        Assert.True(Vector3.Distance(items[1].transform.position, hero.transform.position) > 4 * Units.CellSize);
+        Assert.Same(manager.GetFirstField().transform, near.item.transform.parent);
+        Assert.InRange(Vector3.Distance(near.item.transform.position, hero.transform.position), 0f, Units.CellSize / 2f);
+        Assert.Same(far.transform, far.item.transform.parent);
         World.AssertNoErrors();
     }
 }

@@ -64,10 +64,6 @@ public class HiveTests
         return new DialogIntention<AnimationInTransition, AnimationOutTransition>(scene, data, (dialog, result) => results.Add(scene + ":" + result));
     }
 
-    static bool Loaded(string scene)
-    {
-        return UnitySceneManager.GetSceneByName(scene).isLoaded;
-    }
 
     [Fact]
     public void PlayerDataValuesSurviveSaveAndAFreshLoad()
@@ -119,7 +115,7 @@ public class HiveTests
 
         Assert.Equal(7, dialog.data);
         Assert.Equal(new[] { "TestDialog:POSITIVE" }, results);
-        Assert.False(Loaded("TestDialog"));
+        Assert.False(World.Loaded("TestDialog"));
         Assert.Empty(Engine.exceptions);
     }
 
@@ -134,13 +130,13 @@ public class HiveTests
         DialogManager.Instance.OpenDialog(Intention("First", null, results));
         DialogManager.Instance.QueueDialog(Intention("Second", null, results));
         Engine.Run(0.1f);
-        Assert.False(Loaded("Second"));
+        Assert.False(World.Loaded("Second"));
 
         Object.FindObjectOfType<TestDialog>().Close();
         Engine.Run(0.1f);
 
         Assert.Equal(new[] { "First:" }, results);
-        Assert.True(Loaded("Second"));
+        Assert.True(World.Loaded("Second"));
         Assert.Empty(Engine.exceptions);
     }
 
@@ -176,14 +172,14 @@ public class HiveTests
         WaitScreen.Hide();
         Engine.Run(0.1f);
         Assert.Equal(1, loads);
-        Assert.False(Loaded(WaitScreen.SCENE_NAME));
+        Assert.False(World.Loaded(WaitScreen.SCENE_NAME));
 
         WaitScreen.Show<AnimationInTransition, AnimationOutTransition>();
         Engine.Run(0.1f);
-        Assert.True(Loaded(WaitScreen.SCENE_NAME));
+        Assert.True(World.Loaded(WaitScreen.SCENE_NAME));
         WaitScreen.Hide();
         Engine.Run(0.1f);
-        Assert.False(Loaded(WaitScreen.SCENE_NAME));
+        Assert.False(World.Loaded(WaitScreen.SCENE_NAME));
     }
 
     [Fact]

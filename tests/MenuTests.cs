@@ -10,14 +10,8 @@ public class MenuTests
 {
     static void Press(Button button)
     {
-        button.GetComponent<PressGesture>().Press(Vector2.zero);
-        button.GetComponent<ReleaseGesture>().Release();
+        World.Press(button);
         Engine.Run(0.5f);
-    }
-
-    static bool Loaded(string scene)
-    {
-        return UnitySceneManager.GetSceneByName(scene).isLoaded;
     }
 
     static T Find<T>() where T : Object
@@ -105,11 +99,11 @@ public class MenuTests
 
         ToLevelSelect();
 
-        Assert.True(Loaded("LevelSelectDialog"));
-        Assert.False(Loaded("StartScreen"));
+        Assert.True(World.Loaded("LevelSelectDialog"));
+        Assert.False(World.Loaded("StartScreen"));
         Back();
-        Assert.True(Loaded("StartScreen"));
-        Assert.False(Loaded("LevelSelectDialog"));
+        Assert.True(World.Loaded("StartScreen"));
+        Assert.False(World.Loaded("LevelSelectDialog"));
         Back();
         Assert.True(Application.quitRequested);
         World.AssertNoErrors();
@@ -135,7 +129,7 @@ public class MenuTests
         Engine.Run(1f);
         Assert.Equal(3, Player.CurrentLevelPage);
         Press(dialog.closeDialogButton);
-        Assert.True(Loaded("StartScreen"));
+        Assert.True(World.Loaded("StartScreen"));
         ToLevelSelect();
         Assert.Equal("3 / 10", Find<LevelSelectDialog>().pageNumber.Text);
         World.AssertNoErrors();
@@ -149,8 +143,8 @@ public class MenuTests
 
         PlayLevel(2);
 
-        Assert.True(Loaded("Gameplay"));
-        Assert.False(Loaded("LevelStartDialog"));
+        Assert.True(World.Loaded("Gameplay"));
+        Assert.False(World.Loaded("LevelStartDialog"));
         Assert.Equal(2, Player.CurrentLevel);
         Assert.True(Character.IsCreated);
         Assert.Equal(Units.MaxNumberOfKeys - 1, Player.NumberOfKeys);
@@ -169,8 +163,8 @@ public class MenuTests
         ToLevelSelect();
         Press(LevelButton(1));
 
-        Assert.Equal(endless, Loaded("LevelStartDialog"));
-        Assert.Equal(!endless, Loaded("PurchaseKeysDialog"));
+        Assert.Equal(endless, World.Loaded("LevelStartDialog"));
+        Assert.Equal(!endless, World.Loaded("PurchaseKeysDialog"));
         World.AssertNoErrors();
     }
 
@@ -211,7 +205,7 @@ public class MenuTests
         Press(GameState.Instance.menuButton);
         Assert.Equal(0f, Time.timeScale);
         Press(Find<PauseMenuDialog>().resumeButton);
-        Assert.False(Loaded("PauseMenuDialog"));
+        Assert.False(World.Loaded("PauseMenuDialog"));
         Assert.Equal(0f, Time.timeScale);
         Engine.Run(3.5f);
         Assert.Equal(1f, Time.timeScale);
@@ -221,8 +215,8 @@ public class MenuTests
         Press(Find<PauseMenuDialog>().exitButton);
         Engine.Run(1f);
         Assert.Equal(1f, Time.timeScale);
-        Assert.True(Loaded("LevelSelectDialog"));
-        Assert.False(Loaded("Gameplay"));
+        Assert.True(World.Loaded("LevelSelectDialog"));
+        Assert.False(World.Loaded("Gameplay"));
         World.AssertNoErrors();
     }
 
@@ -255,11 +249,11 @@ public class MenuTests
 
         ToLevelSelect();
         Press(LevelButton(1));
-        Assert.True(Loaded("SpecialJemsOfferDialog"));
-        Assert.False(Loaded("LevelStartDialog"));
+        Assert.True(World.Loaded("SpecialJemsOfferDialog"));
+        Assert.False(World.Loaded("LevelStartDialog"));
         Press(Find<SpecialJemsOfferDialog>().closeButton);
 
-        Assert.True(Loaded("LevelStartDialog"));
+        Assert.True(World.Loaded("LevelStartDialog"));
         World.AssertNoErrors();
     }
 
@@ -291,8 +285,8 @@ public class MenuTests
         Engine.Run(0.5f);
         Press(Find<LevelDefeatDialog>().closeButton);
         Engine.Run(1f);
-        Assert.True(Loaded("LevelSelectDialog"));
-        Assert.False(Loaded("Gameplay"));
+        Assert.True(World.Loaded("LevelSelectDialog"));
+        Assert.False(World.Loaded("Gameplay"));
         World.AssertNoErrors();
     }
 
@@ -315,7 +309,7 @@ public class MenuTests
         Assert.Equal(rated, Player.GameRated);
         Assert.Equal(series, Player.WinSeries);
         Assert.Equal(answer == "likeButton", Application.openedURLs.Contains(AppProfile.Instance.GetApplicationReviewPageUrl()));
-        Assert.True(Loaded("LevelCompleteDialog"));
+        Assert.True(World.Loaded("LevelCompleteDialog"));
         World.AssertNoErrors();
     }
 }

@@ -8,24 +8,11 @@ using Xunit;
 
 public class MiscTests
 {
-    static void Press(Button button)
-    {
-        button.GetComponent<PressGesture>().Press(Vector2.zero);
-        button.GetComponent<ReleaseGesture>().Release();
-    }
-
-    /// <summary>The app as its first scene holds it: the launch adds the achievements to GameCenter.</summary>
-    static void Launch()
-    {
-        new GameObject("AppDelegate").AddComponent<AppDelegate>();
-        Engine.Step(1f / 60f);
-    }
-
     [Fact]
     public void TreasuresDialogShowsTwentyIconsAndATapShowsOneDescription()
     {
         World.Fresh();
-        Launch();
+        World.Launch();
         World.Hud();
         World.InScene<TreasuresDialog>("TreasuresDialog");
         Player.NumberOfStars = 12;
@@ -33,7 +20,7 @@ public class MiscTests
 
         var chest = World.Hold<TreasureChestButton>();
         Engine.Step(1f / 60f);
-        Press(chest);
+        World.Press(chest);
         Engine.Run(0.5f);
         var dialog = Object.FindObjectOfType<TreasuresDialog>();
         var icons = dialog.content.GetComponentsInChildren<AchievementIcon>(true);
@@ -57,7 +44,7 @@ public class MiscTests
         Assert.True(fleece.description.visible);
         Assert.Equal("COLLECT 100 STARS.", fleece.description.text.Text);
 
-        Press(dialog.closeButton);
+        World.Press(dialog.closeButton);
         Engine.Run(0.5f);
         Assert.True(dialog == null);
         World.AssertNoErrors();
@@ -67,14 +54,14 @@ public class MiscTests
     public void AchievementsDialogLaysOutPagesOfButtonsWithProgress()
     {
         World.Fresh();
-        Launch();
+        World.Launch();
         World.Hud();
         World.InScene<AchievementsDialog>("AchievementsDialog", d => d.selector.gameObject.AddComponent<TransformGesture>());
         Player.NumberOfStars = 40;
 
         var list = World.Hold<AchievementsListButton>();
         Engine.Step(1f / 60f);
-        Press(list);
+        World.Press(list);
         Engine.Run(0.5f);
         var dialog = Object.FindObjectOfType<AchievementsDialog>();
         var buttons = dialog.content.GetComponentsInChildren<AchivementButton>(true);

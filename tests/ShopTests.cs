@@ -8,12 +8,6 @@ using UnitySceneManager = UnityEngine.SceneManagement.SceneManager;
 
 public class ShopTests
 {
-    static void Press(Button button)
-    {
-        button.GetComponent<PressGesture>().Press(Vector2.zero);
-        button.GetComponent<ReleaseGesture>().Release();
-    }
-
     static T Shown<T>() where T : Object
     {
         Engine.Run(0.5f);
@@ -78,16 +72,16 @@ public class ShopTests
         Assert.Equal("PIRATE", select.characterTypeBar.characterName.Text);
         Assert.Equal("SWORD", select.characterTypeBar.abilityName.Text);
         Assert.Equal(CharacterType.Hero, Player.CurrentCharacter);
-        Press(dialog.buyCharacterButton);
+        World.Press(dialog.buyCharacterButton);
         Assert.Equal((4, CharacterType.Pirate, 0, false), (Player.CharactersUnlocked, Player.CurrentCharacter, Player.NumberOfCoins, icons[3].locked));
 
         Swipe(select, -1);
-        Press(dialog.playMovieButton);
+        World.Press(dialog.playMovieButton);
         Assert.False(Player.MovieCharacterUnlocked);
         Assert.Equal(CharacterType.Hero, Player.CurrentCharacter);
 
         Swipe(select, -1);
-        Press(dialog.likeUsButton);
+        World.Press(dialog.likeUsButton);
         Assert.Single(Application.openedURLs);
         Assert.True(Player.LikeCharacterUnlocked);
         Assert.Equal(CharacterType.Tiger, Player.CurrentCharacter);
@@ -107,9 +101,9 @@ public class ShopTests
         var dialog = Shown<PurchaseKeysDialog>();
         Assert.Null(Object.FindObjectOfType<LevelStartDialog>());
 
-        Press(dialog.keysForMovie);
+        World.Press(dialog.keysForMovie);
         Assert.Equal(0, Player.NumberOfKeys);
-        Press(dialog.keysForGems);
+        World.Press(dialog.keysForGems);
 
         Assert.Equal((15, 10), (Player.NumberOfKeys, Player.NumberOfCoins));
         Assert.NotNull(Shown<LevelStartDialog>());
@@ -160,16 +154,16 @@ public class ShopTests
         World.Gameplay();
         var icon = World.Hold<DoubleGemsIcon>();
         Engine.Step(1f / 60f);
-        Press(icon);
+        World.Press(icon);
         var dialog = Shown<PurchaseJemsDialog>();
 
-        Press(dialog.doubleGemsButton);
+        World.Press(dialog.doubleGemsButton);
         Character.Instance.AddCoins(5);
         Assert.Equal(0f, GameState.Instance.doubleGemsTime);
         Assert.Equal(5, Player.NumberOfCoins);
 
         InAppPurchases.TestOnlyMarkPaid(InAppProducts.DoubleCrystals);
-        Press(dialog.gemsForeverButton);
+        World.Press(dialog.gemsForeverButton);
         Engine.Run(0.5f);
         Character.Instance.AddCoins(5);
         Assert.True(Player.EndlessDoubleGems);
@@ -208,7 +202,7 @@ public class ShopTests
         state.TryStartLevel();
         var offer = Shown<SpecialCharactersOfferDialog>();
         Assert.Null(Object.FindObjectOfType<LevelStartDialog>());
-        Press(offer.closeButton);
+        World.Press(offer.closeButton);
         Assert.NotNull(Shown<LevelStartDialog>());
         Engine.Run(1200f, 1f);
         Assert.Equal(OfferType.Inactive, state.currentOffer);
@@ -228,14 +222,14 @@ public class ShopTests
         var hearts = Character.Instance.abilities.numberOfHearts;
 
         Die();
-        Press(Shown<LevelDefeatDialog>().replayButton);
+        World.Press(Shown<LevelDefeatDialog>().replayButton);
         Assert.Null(Shown<SpecialLifeOfferDialog>());
         Die();
-        Press(Shown<LevelDefeatDialog>().replayButton);
+        World.Press(Shown<LevelDefeatDialog>().replayButton);
         var offer = Shown<SpecialLifeOfferDialog>();
-        Press(offer.extraLifeButton);
+        World.Press(offer.extraLifeButton);
         Assert.Equal(0, GameSessionState.Instance.extraLifes);
-        Press(offer.megaLifeButton);
+        World.Press(offer.megaLifeButton);
         Engine.Run(0.5f);
 
         Assert.Equal(0, Player.NumberOfCoins);
@@ -254,7 +248,7 @@ public class ShopTests
         UnitySceneManager.sceneLoaded += (scene, mode) => shown += scene.name == WaitScreen.SCENE_NAME ? 1 : 0;
         Hud().OpenPurchaseKeysDialog(null);
 
-        Press(Shown<PurchaseKeysDialog>().keysForRealMoney);
+        World.Press(Shown<PurchaseKeysDialog>().keysForRealMoney);
         Engine.Run(0.5f);
 
         Assert.Equal(1, shown);
@@ -309,7 +303,7 @@ public class ShopTests
         var state = Hud();
         // An offer follows a passed level, so a level start dialog has been seen and closed before.
         state.TryStartLevel();
-        Press(Shown<LevelStartDialog>().closeButton);
+        World.Press(Shown<LevelStartDialog>().closeButton);
         Engine.Run(0.5f);
         if (paid)
             InAppPurchases.TestOnlyMarkPaid(type switch
@@ -340,7 +334,7 @@ public class ShopTests
                 ? Shown<SpecialCharactersOfferDialog>().purchaseAllCharactersButton : Shown<SpecialJemsOfferDialog>().gemsForeverButton;
         }
         var dialog = buy.GetComponentInParent<Dialog>();
-        Press(buy);
+        World.Press(buy);
         Engine.Run(0.5f);
 
         Assert.Equal(paid, dialog == null);

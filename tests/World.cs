@@ -1,6 +1,7 @@
 using System;
 using Xunit;
 using System.IO;
+using TouchScript.Gestures;
 using UnityEngine;
 using UnitySceneManager = UnityEngine.SceneManagement.SceneManager;
 
@@ -56,6 +57,26 @@ static class World
         manager.awakeOnStart = true;
         Engine.Step(1f / 60f);
         return manager;
+    }
+
+    /// <summary>The app as its first scene holds it: its delegate, launched in the first frame.</summary>
+    public static AppDelegate Launch()
+    {
+        var app = new GameObject("AppDelegate").AddComponent<AppDelegate>();
+        Engine.Step(0.1f);
+        return app;
+    }
+
+    /// <summary>A finger presses the button and lets it go.</summary>
+    public static void Press(Button button)
+    {
+        button.GetComponent<PressGesture>().Press(Vector2.zero);
+        button.GetComponent<ReleaseGesture>().Release();
+    }
+
+    public static bool Loaded(string scene)
+    {
+        return UnitySceneManager.GetSceneByName(scene).isLoaded;
     }
 
     public static void AssertNoErrors()
