@@ -267,22 +267,20 @@ public class Character : Singleton<Character>
     int BreakBlocks(Vector2 position, float radius, Vector2 step, int count)
     {
         int traps = 0;
-        for (int i = step == Vector2.zero ? 0 : 1; i <= count; i++)
+        for (int i = 1; i <= count; i++)
         {
             foreach (var collider in Physics2D.OverlapCircleAll(position + step * i * Units.CellSize, radius * Units.CellSize, 1 << PhysicalLayers.Platform))
             {
                 var block = collider.GetComponent<Block>();
-                if (block != null && block.type != BlockType.Simple && block.Explode())
+                if (block == null)
+                    continue;
+
+                bool trap = block.type != BlockType.Simple;
+                if (block.Explode() && trap)
                 {
                     traps++;
                 }
-                else if (block != null)
-                {
-                    block.Explode();
-                }
             }
-            if (step == Vector2.zero)
-                break;
         }
         return traps;
     }

@@ -51,7 +51,7 @@ namespace UnityEngine
             foreach (var behaviour in behaviours.ToArray())
                 foreach (var coroutine in behaviour.coroutines.ToArray())
                     if (!behaviour.destroyed && behaviour.gameObject.activeInHierarchy && !coroutine.done)
-                        Run(() => coroutine.MoveNext(), () => coroutine.done = true, behaviour.coroutines, coroutine);
+                        RunCoroutine(behaviour, coroutine);
             ForEach(b => b.started, b => Send(b, "LateUpdate"));
             foreach (var entry in destroyQueue.ToArray())
                 if (entry.Value <= Time.time)
@@ -70,19 +70,19 @@ namespace UnityEngine
                 Step(step);
         }
 
-        static void Run(Action action, Action onError, List<Coroutine> list, Coroutine coroutine)
+        static void RunCoroutine(MonoBehaviour behaviour, Coroutine coroutine)
         {
             try
             {
-                action();
+                coroutine.MoveNext();
             }
             catch (Exception e)
             {
                 Log(e);
-                onError();
+                coroutine.done = true;
             }
             if (coroutine.done)
-                list.Remove(coroutine);
+                behaviour.coroutines.Remove(coroutine);
         }
 
         static void ForEach(Func<MonoBehaviour, bool> when, Action<MonoBehaviour> action)
