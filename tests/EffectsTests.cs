@@ -46,14 +46,17 @@ public class EffectsTests
         Assert.Equal("HeroIdle", animator.playing);
     }
 
+    /// <summary>Two vertical cannons, one on top of the other: only the one with nothing above it fires.</summary>
     [Fact]
-    public void VerticalCannonLaunchesItsCoreFourCellsHigh()
+    public void AVerticalCannonOnAFieldLaunchesItsCoreFourCellsHighOnlyWithNothingAbove()
     {
         World.Fresh();
-        World.Gameplay();
-        var cannon = World.Hold<VerticalCannon>();
-        cannon.transform.position = new Vector3(-10f, 0f, 0f) * Units.CellSize;
-        var start = cannon.transform.position.y + Units.CellSize / 2;
+        var blocks = World.Gameplay().GetFirstField().fieldGrid.Cast<Block>().ToArray();
+        foreach (var block in blocks)
+            block.type = BlockType.Simple;
+        var upper = blocks.OrderByDescending(b => b.rowIndex).First();
+        upper.type = BlockType.VerticalCannon;
+        blocks.Single(b => b.columnIndex == upper.columnIndex && b.rowIndex == upper.rowIndex - 1).type = BlockType.VerticalCannon;
         Core core = null;
         for (int i = 0; i < 500 && core == null; i++)
         {
@@ -61,7 +64,10 @@ public class EffectsTests
             core = Object.FindObjectOfType<Core>();
         }
 
-        float top = core.transform.position.y;
+        Assert.Single(Object.FindObjectsOfType<Core>());
+        Assert.Equal(upper.transform.position.x, core.transform.position.x);
+        var start = core.transform.position.y;
+        float top = start;
         for (int i = 0; i < 2000 && core.velocity.y > 0f; i++)
         {
             Engine.Step(0.02f);
@@ -69,5 +75,6 @@ public class EffectsTests
         }
 
         Assert.InRange(top - start, 3.8f * Units.CellSize, 4.2f * Units.CellSize);
+        World.AssertNoErrors();
     }
 }

@@ -96,6 +96,29 @@ public class GameplayTests
     }
 
     [Fact]
+    public void ByDefaultAFingerHeldOnATouchPadWalksTheHeroTowardItUntilItLetsGo()
+    {
+        World.Fresh();
+        Gameplay();
+        var pad = World.Hold<TouchPad>(typeof(BoxCollider2D), typeof(PressGesture), typeof(ReleaseGesture));
+        pad.transform.SetParent(TouchInput.Instance.touchControlV2.transform);
+        var hero = Hero();
+        var body = hero.GetComponent<Rigidbody2D>();
+        var x = hero.transform.position.x;
+
+        Assert.True(TouchInput.Instance.touchControlV2.activeSelf);
+        var screenX = Game.Instance.WorldCamera.WorldToScreenPoint(hero.transform.position).x;
+        pad.GetComponent<PressGesture>().Press(new Vector2(screenX - 400f, 100f));
+        Engine.Run(0.5f);
+        Assert.True(hero.transform.position.x < x - Units.CellSize);
+        pad.GetComponent<ReleaseGesture>().Release();
+        Engine.Run(0.1f);
+
+        Assert.Equal(0f, body.velocity.x);
+        World.AssertNoErrors();
+    }
+
+    [Fact]
     public void TrapsHurtSlowSlideAndThrowTheHero()
     {
         World.Fresh();
@@ -138,10 +161,7 @@ public class GameplayTests
         Touch(blocks[6].spring);
         Assert.Equal(600f, body.velocity.y);
 
-        // The prefab's check points sit a cell to each side; the low cannon's right neighbour is broken away.
-        var cannon = blocks[1].cannon;
-        cannon.leftCheck.position = cannon.transform.position + Vector3.left * Units.CellSize;
-        cannon.rightCheck.position = cannon.transform.position + Vector3.right * Units.CellSize;
+        // The low cannon's right neighbour is broken away.
         blocks.Single(b => b.columnIndex == 1 && b.rowIndex == 1).Explode();
         Engine.Run(2.1f);
         var core = Object.FindObjectsOfType<Core>().Single();
@@ -183,8 +203,6 @@ public class GameplayTests
     {
         World.Fresh();
         World.InScene<LevelDefeatDialog>("LevelDefeatDialog");
-        // The dead body's prefab carries the body that lets it fall.
-        Resources.Load<DeadCharacter>("Prefabs/deadCharacterPrefab").gameObject.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
         var spike = Grid(Gameplay())[0];
         spike.type = BlockType.Spiked;
         Hero();
@@ -294,7 +312,7 @@ public class GameplayTests
         World.AssertNoErrors();
     }
 
-    /// <summary>Hot blocks at (4,4), (5,5), (4,2) and (8,5) among simple ones; the hero stands at (4,5).</summary>
+    /// <summary>Hot blocks at (4,4), (4,2) and (8,5) and an ice block at (5,5) among simple ones; the hero stands at (4,5).</summary>
     [Theory]
     [InlineData(CharacterType.Hero, "1100")]
     [InlineData(CharacterType.Miner, "1010")]
@@ -309,6 +327,7 @@ public class GameplayTests
         var traps = new[] { (4, 4), (5, 5), (4, 2), (8, 5) }.Select(cell => blocks.Single(b => (b.columnIndex, b.rowIndex) == cell)).ToArray();
         foreach (var trap in traps)
             trap.type = BlockType.Hot;
+        traps[1].type = BlockType.Ice;
         var hero = Hero();
         hero.transform.position = new Vector3(4.5f, 5.5f) * Units.CellSize;
 
@@ -316,6 +335,7 @@ public class GameplayTests
 
         Assert.Equal(broken, string.Concat(traps.Select(trap => trap == null ? '1' : '0')));
         Assert.Equal(broken.Count(c => c == '1'), Achievements.BombUse.Value + Achievements.PickaxeUse.Value + Achievements.SwordUse.Value);
+        Assert.Equal(broken[1] - '0', Achievements.IceCrusher.Value);
         Assert.Equal(2, GameState.Instance.numberOfBombs);
         World.AssertNoErrors();
     }

@@ -110,6 +110,23 @@ public class MenuTests
     }
 
     [Fact]
+    public void TheEndlessButtonStartsLevelZeroThroughLevelStartDialog()
+    {
+        Menus();
+        Player.CurrentLevel = 3;
+
+        Press(Find<StartScreen>().infiniteGameButton);
+        Press(Find<LevelStartDialog>().levelStartButton);
+        Engine.Run(1f);
+
+        Assert.True(World.Loaded("Gameplay"));
+        Assert.Equal(0, Player.CurrentLevel);
+        Assert.IsType<TimeDistributedGameField>(FieldManager.Instance.GetFirstField());
+        Assert.True(GameState.Instance.showMenuButton);
+        World.AssertNoErrors();
+    }
+
+    [Fact]
     public void LevelSelectShowsPagesOfLevelsAndRemembersThePage()
     {
         Menus();
@@ -165,6 +182,22 @@ public class MenuTests
 
         Assert.Equal(endless, World.Loaded("LevelStartDialog"));
         Assert.Equal(!endless, World.Loaded("PurchaseKeysDialog"));
+        World.AssertNoErrors();
+    }
+
+    [Fact]
+    public void DecliningToBuyKeysAtLevelSelectBringsBackTheMenuButton()
+    {
+        Menus();
+        GameState.Instance.numberOfKeys = 0;
+
+        ToLevelSelect();
+        Press(LevelButton(1));
+        Assert.False(GameState.Instance.menuButton.gameObject.activeSelf);
+        Press(Find<PurchaseKeysDialog>().closeButton);
+
+        Assert.False(World.Loaded("PurchaseKeysDialog"));
+        Assert.True(GameState.Instance.menuButton.gameObject.activeSelf);
         World.AssertNoErrors();
     }
 

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Hive;
+using Hive.GameCenter;
 using TouchScript.Gestures;
 using UnityEngine;
 using UnityEngine.UI;
@@ -100,6 +101,36 @@ public class MiscTests
 
         Engine.Run(3f);
         Assert.Equal("CrystalSkull", message.icon.spriteName);
+        World.AssertNoErrors();
+    }
+
+    [Fact]
+    public void AGainIsToldToThePlatformWhenTheLevelRestartsAndToastedOnce()
+    {
+        World.Fresh();
+        World.Launch();
+        World.InScene<LevelDefeatDialog>("LevelDefeatDialog");
+        var message = World.Hold<AchievementMessage>();
+        World.Gameplay();
+        Engine.Run(1f);
+        while (Character.IsCreated)
+        {
+            Character.Instance.TakeDamage(DamageType.Pierce);
+            Engine.Run(1.5f);
+        }
+        Assert.False(Player.HaveNewAchievement);
+
+        World.Press(Object.FindObjectOfType<LevelDefeatDialog>().replayButton);
+        Engine.Run(1f);
+
+        Assert.True(Player.HaveNewAchievement);
+        Assert.Equal("Ouroboros", message.icon.spriteName);
+        Assert.Contains("GOOGLE_PLAY_ACHIEVEMENT_ID_FIRST_DEATH", AchievementsPlatform.unlocked);
+        Player.HaveNewAchievement = false;
+        PlayerData.Instance.Save();
+        PlayerData.Instance.Load();
+        GameCenter.Synchronize();
+        Assert.False(Player.HaveNewAchievement);
         World.AssertNoErrors();
     }
 

@@ -169,6 +169,7 @@ public class ShopTests
         Assert.True(Player.EndlessDoubleGems);
         Assert.Equal(15, Player.NumberOfCoins);
         Assert.Null(Object.FindObjectOfType<PurchaseJemsDialog>());
+        Assert.True(GameState.Instance.menuButton.gameObject.activeSelf);
         Assert.Equal("infinityIcon", icon.infinityIcon.spriteName);
         World.AssertNoErrors();
     }
@@ -210,14 +211,33 @@ public class ShopTests
     }
 
     [Fact]
+    public void PayingForTheCharactersOfferUnlocksThemAllAndTheLevelStartFollows()
+    {
+        World.Fresh();
+        LevelStartScene();
+        World.InScene<SpecialCharactersOfferDialog>("SpecialCharactersOfferDialog");
+        var state = Hud();
+        Player.CurrentLevel = 10;
+        Player.LevelsUnlocked = 11;
+        InAppPurchases.TestOnlyMarkPaid(InAppProducts.AllCharacters);
+
+        state.TryStartLevel();
+        World.Press(Shown<SpecialCharactersOfferDialog>().purchaseAllCharactersButton);
+
+        Assert.Equal(Units.CharactersTotal, Player.CharactersUnlocked);
+        Assert.NotNull(Shown<LevelStartDialog>());
+        Assert.Null(Object.FindObjectOfType<SpecialCharactersOfferDialog>());
+        Assert.Equal(OfferType.Inactive, state.currentOffer);
+        World.AssertNoErrors();
+    }
+
+    [Fact]
     public void AfterTwoDeathsInARowExtraLivesAreSoldForGems()
     {
         World.Fresh();
         Player.NumberOfCoins = 100;
         World.InScene<LevelDefeatDialog>("LevelDefeatDialog");
         World.InScene<SpecialLifeOfferDialog>("SpecialLifeOfferDialog");
-        // The dead body's prefab carries its physics body, as the game's asset does.
-        Resources.Load<DeadCharacter>("Prefabs/deadCharacterPrefab").gameObject.AddComponent<Rigidbody2D>();
         World.Gameplay();
         var hearts = Character.Instance.abilities.numberOfHearts;
 

@@ -1,6 +1,8 @@
 using System;
 using Xunit;
 using System.IO;
+using System.Collections.Generic;
+using System.Reflection;
 using TouchScript.Gestures;
 using UnityEngine;
 using UnitySceneManager = UnityEngine.SceneManagement.SceneManager;
@@ -14,6 +16,9 @@ static class World
     public static void Fresh()
     {
         Engine.Reset();
+        // A new run of the app: no achievement handler from an earlier launch and no toast still queued.
+        typeof(Hive.GameCenter.GameCenter).GetField("AchievementChanged", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        ((Queue<AchievementType>)typeof(AchievementMessage).GetField("messages", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         PlayerData.Instance.Load();
     }

@@ -183,6 +183,10 @@ public class Block : MonoBehaviour
 
         exploded = true;
         Achievements.BlocksCrusher.Value++;
+        if (type == BlockType.Ice)
+        {
+            Achievements.IceCrusher.Value++;
+        }
         if (item.type != CollectibleItemType.Empty)
         {
             item.Deattach(transform.parent);

@@ -36,6 +36,8 @@ public class Character : Singleton<Character>
     bool _walking;
     float _turnTime;
     float _invulnerableTime;
+    TouchPad[] _pads;
+    bool _padHeld;
 
     public CharacterSettings settings
     {
@@ -68,6 +70,7 @@ public class Character : Singleton<Character>
         GameSessionState.Instance.SetHealth(_hearts);
         GameSessionState.Instance.SetBombs(_items);
         animator.Play(string.Format("{0}Idle", Player.CurrentCharacter));
+        _pads = TouchInput.Instance.touchControlV2.GetComponentsInChildren<TouchPad>(true);
     }
 
     public static Character Create(Transform parent)
@@ -178,6 +181,33 @@ public class Character : Singleton<Character>
         DeadCharacter.Create(transform, Player.CurrentCharacter, damage);
         GameSessionState.Instance.CharacterDead();
         Destroy();
+    }
+
+    /// <summary>
+    /// Control scheme 0 (Dragging): while a finger is held on a touch pad the hero walks toward the
+    /// finger's x, measured against his own screen position as ControlPressButton measures; letting
+    /// go stops him. A pad that has not started yet has no gesture and is not held.
+    /// </summary>
+    void FixedUpdate()
+    {
+        bool held = false;
+        foreach (var pad in _pads)
+        {
+            var press = pad.pressGesture;
+            if (press == null || press.ActiveTouches.Count == 0)
+                continue;
+
+            var touch = press.ActiveTouches[press.ActiveTouches.Count - 1];
+            var centerX = Game.Instance.WorldCamera.WorldToScreenPoint(transform.position).x;
+            MoveDirection(Mathf.Sign(touch.Position.x - centerX));
+            held = true;
+            break;
+        }
+        if (_padHeld && !held)
+        {
+            Stop();
+        }
+        _padHeld = held;
     }
 
     void Update()

@@ -498,6 +498,7 @@ public class GameState : MonoBehaviour
 				"PurchaseJemsDialog",
 				null,
 				delegate (Dialog dialog, string result) {
+					showMenuButton = true;
 				}
 			));
 		}
@@ -511,8 +512,9 @@ public class GameState : MonoBehaviour
 			"PurchaseKeysDialog",
 			null,
 			delegate (Dialog dialog, string res) {
-				// The caller's handler is optional; the menu button is not restored here, unlike
-				// the other dialogs.
+				// The caller's handler is optional; the menu button is restored first, as the other
+				// dialogs do.
+				showMenuButton = true;
 				if (result != null)
 				{
 					result(dialog, res);

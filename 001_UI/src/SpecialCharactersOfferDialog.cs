@@ -37,9 +37,10 @@ public class SpecialCharactersOfferDialog : Dialog
 		AdHelper.PurchaseInAppProduct(AdHelper.InAppProductType.AllCharacters, (bool isOK) => {
 			if (isOK)
 			{
-				// Character icons are unlocked before the dialog closes so the level start screen
-				// shows them at once.
-				LevelStartDialog.Instance.UnlockAllCharacterIcons();
+				// Character icons are unlocked before the dialog closes so a level start screen
+				// that is there shows them at once.
+				if (LevelStartDialog.Instance != null)
+					LevelStartDialog.Instance.UnlockAllCharacterIcons();
 				SoundManager.Instance.PlaySfx("Audio/Sound/ui_buy");
 				this.Close("POSITIVE");
 			}

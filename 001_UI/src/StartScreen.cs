@@ -3,15 +3,17 @@ using UnityEngine;
 public class StartScreen : SceneScreen
 {
 	public Button startButton;
+	public Button infiniteGameButton;
 	public Button achivementsButton;
 
 	/// <summary>
-	/// Base start runs first, then the start button is wired and the game is marked as in the menu.
+	/// Base start runs first, then the start buttons are wired and the game is marked as in the menu.
 	/// </summary>
 	protected override void Start()
 	{
 		base.Start();
 		startButton.OnPressed += (sender, args) => StartGame();
+		infiniteGameButton.OnPressed += (sender, args) => StartInfiniteGame();
 		GameState.Instance.state = GameStateType.InMenu;
 
 		TouchInput.Instance.SetControlScheme(false);

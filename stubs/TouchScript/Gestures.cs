@@ -24,7 +24,7 @@ namespace TouchScript.Gestures
             get { return touches; }
         }
 
-        protected void SetTouches(Vector2[] positions)
+        protected internal void SetTouches(Vector2[] positions)
         {
             touches.Clear();
             foreach (var position in positions)
@@ -49,10 +49,11 @@ namespace TouchScript.Gestures
     {
         public event EventHandler<EventArgs> Released;
 
-        /// <summary>The device: the fingers leave the object.</summary>
+        /// <summary>The device: the fingers leave the object, so no gesture on it holds them any more.</summary>
         public void Release()
         {
-            SetTouches(new Vector2[0]);
+            foreach (var gesture in GetComponents<Gesture>())
+                gesture.SetTouches(new Vector2[0]);
             if (isActiveAndEnabled)
                 Released?.Invoke(this, EventArgs.Empty);
         }

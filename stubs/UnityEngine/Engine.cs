@@ -112,6 +112,7 @@ namespace UnityEngine
             Hive.InAppPurchases.InAppPurchases.Reset();
             Hive.Ads.Appodeal.Reset();
             Hive.LocalNotifications.Reset();
+            Hive.GameCenter.AchievementsPlatform.Reset();
         }
 
         static void Log(Exception e)

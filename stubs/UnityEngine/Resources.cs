@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's Resources: reads the files shipped under a Resources folder (copied to
 // Resources/ beside the program). A ScriptableObject loads from a JSON file of the same path, and so do
-// the values a prefab's component sets, where the project ships them. An asset
+// the values a prefab's component sets, where the project ships them; in that file a key that names an
+// engine component (such as "Rigidbody2D") is a further component that the prefab's object holds, with
+// its values, and a part's field takes the part's own values and place ("localPosition"). An asset
 // that does not exist here loads as a blank placeholder: art as an empty object, a prefab (a component
 // type) as a new object carrying that component, whose null serialized references to components and
 // GameObjects are filled with blank child parts carrying those types (a body or collider on the object
@@ -73,7 +75,15 @@ namespace UnityEngine
                 var file = FindFile(path, ".json");
                 if (file != null)
                     using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
+                    {
                         Fill(prefab, doc.RootElement);
+                        foreach (var property in doc.RootElement.EnumerateObject())
+                        {
+                            var part = typeof(Component).Assembly.GetType("UnityEngine." + property.Name);
+                            if (part != null && typeof(Component).IsAssignableFrom(part))
+                                Fill(prefab.GetComponent(part) ?? prefab.gameObject.AddComponent(part), property.Value);
+                        }
+                    }
                 return prefab;
             }
             return (Object)Activator.CreateInstance(type, true);
@@ -111,14 +121,19 @@ namespace UnityEngine
             return component;
         }
 
-        /// <summary>Sets each serialized field named in the JSON object, base classes' private fields too.</summary>
+        /// <summary>Sets each serialized field named in the JSON object, base classes' private fields too; a part that a
+        /// prefab's field holds takes the values given under that field's name, and "localPosition" places a part.</summary>
         static void Fill(object target, JsonElement json)
         {
             foreach (var property in json.EnumerateObject())
             {
                 var field = SerializedFields(target.GetType()).FirstOrDefault(f => f.Name == property.Name);
-                if (field != null)
+                if (field != null && field.GetValue(target) is Component part)
+                    Fill(part, property.Value);
+                else if (field != null)
                     field.SetValue(target, Convert(property.Value, field.FieldType));
+                else if (property.Name == "localPosition" && target is Component placed)
+                    placed.transform.localPosition = (Vector3)Convert(property.Value, typeof(Vector3));
             }
         }
 

@@ -11,6 +11,7 @@ public class Achievement
 	private readonly int _minValue;
 	private readonly UserData.CachedInt32 _value;
 	private readonly UserData.CachedBoolean _gained;
+	private readonly UserData.CachedBoolean _reported;
 
 	public Achievement(string id, string platformId, int minValue, int maxValue)
 	{
@@ -19,6 +20,7 @@ public class Achievement
 		_minValue = minValue;
 		_value = new UserData.CachedInt32(id, minValue);
 		_gained = new UserData.CachedBoolean(id + ".gained", false);
+		_reported = new UserData.CachedBoolean(id + ".reported", false);
 	}
 
 	public int MaxValue { get; private set; }
@@ -46,5 +48,19 @@ public class Achievement
 	public bool Gained
 	{
 		get { return _gained.GetValue(); }
+	}
+
+	/// <summary>
+	/// Tells the platform of a gain it has not been told of yet, once; the platform's answer that the
+	/// achievement is newly unlocked comes back as a change with DataSource.Server.
+	/// </summary>
+	internal void Synchronize()
+	{
+		if (!Gained || _reported.GetValue())
+			return;
+
+		_reported.SetValue(true);
+		if (AchievementsPlatform.Unlock(_platformId))
+			GameCenter.OnAchievementChanged(this, DataSource.Server);
 	}
 }

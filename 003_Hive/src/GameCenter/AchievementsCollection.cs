@@ -14,6 +14,11 @@ namespace Hive.GameCenter
 			_achievements.Add(achievement);
 		}
 
+		internal int Count
+		{
+			get { return _achievements.Count; }
+		}
+
 		public int IndexOf(Achievement achievement)
 		{
 			return _achievements.IndexOf(achievement);

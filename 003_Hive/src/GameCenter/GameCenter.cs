@@ -1,8 +1,8 @@
-// The platform's achievements service has no sign-in here and nothing comes from a server. The game
-// keeps its achievements itself: each Achievement saves its progress through UserData and raises
-// AchievementChanged with DataSource.Local when it changes. Start and Synchronize have nothing to sign
-// in to, send or fetch, ShowAchievements has no platform view to show, and no change ever comes with
-// DataSource.Server.
+// The platform's achievements service has no sign-in here. The game keeps its achievements itself: each
+// Achievement saves its progress through UserData and raises AchievementChanged with DataSource.Local
+// when it changes. Synchronize tells the platform (AchievementsPlatform, a stand-in) of each gain once,
+// and a gain that the platform answers as new comes back with DataSource.Server. Start has nothing to
+// sign in to or fetch, and ShowAchievements has no platform view to show.
 using System;
 
 namespace Hive.GameCenter
@@ -31,10 +31,13 @@ namespace Hive.GameCenter
 		}
 
 		/// <summary>
-		/// Would send the progress saved since the last call to the platform's server.
+		/// Sends the achievements gained since the last call to the platform; each that the platform
+		/// answers as newly unlocked raises AchievementChanged with DataSource.Server.
 		/// </summary>
 		public static void Synchronize()
 		{
+			for (int i = 0; i < _achievements.Count; i++)
+				_achievements[i].Synchronize();
 		}
 
 		/// <summary>
