@@ -1,5 +1,6 @@
 using Tween;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class TweenTests
@@ -96,6 +97,26 @@ public class TweenTests
         sprite.RunTween(new ColorTo(new Color(1f, 0f, 0f, 0f), 0.5f, ColorChannels.RGBA));
         Engine.Run(0.5f, Frame);
         Assert.True(sprite.color == new Color(1f, 0f, 0f, 0f));
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void ColourTweensRunOnATextAndOnAButtonsGraphicWhichStopsByTag()
+    {
+        Engine.Reset();
+        var text = new GameObject("caption").AddComponent<Text>();
+        var button = new GameObject("play").AddComponent<UnityEngine.UI.Button>();
+        var image = button.gameObject.AddComponent<Graphic>();
+
+        text.RunTween(new ColorTo(Color.red, 0.5f, ColorChannels.RGBA));
+        button.RunTween(new ColorTo(Color.red, 1f, ColorChannels.RGBA) { Tag = 3 });
+        Engine.Step(Frame);
+        Engine.Step(Frame);
+        button.StopTween(3);
+        Engine.Run(1f, Frame);
+
+        Assert.True(text.color == Color.red);
+        Assert.True(image.color == new Color(1f, 0.5f, 0.5f));
         Assert.Empty(Engine.exceptions);
     }
 
