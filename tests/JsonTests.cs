@@ -90,4 +90,41 @@ public class JsonTests
 
         Assert.Equal("null", back["word"].ToString());
     }
+
+    [Fact]
+    public void AnObjectGivesAndTakesTypedValuesByKey()
+    {
+        var json = JsonNode.ParseJsonString("{\"version\":3,\"name\":\"Temple\",\"levels\":[1]}");
+        string name;
+        int levels;
+
+        Assert.Equal(3, json.GetInt32("version"));
+        Assert.Equal(3, json.OptInt32("version"));
+        Assert.Equal(7, json.OptInt32("missing", 7));
+        Assert.True(json.TryGetString("name", out name));
+        Assert.Equal("Temple", name);
+        Assert.False(json.TryGetInt32("levels", out levels));
+        json.SetDouble("version", 3.5);
+        json.Add("music", true);
+        Assert.True(json.Remove("name"));
+        Assert.Equal(3.5, json.GetDouble("version"));
+        Assert.True(json.GetBoolean("music"));
+        Assert.Null(json.OptString("name"));
+    }
+
+    [Fact]
+    public void AnArrayGivesAndTakesTypedValuesByIndex()
+    {
+        var array = new JsonArray();
+        array.Add(5);
+        array.AddRange(JsonNode.ParseJsonString("[\"two\", 3]"));
+        array.Set(2, true);
+        array.Remove(1);
+
+        Assert.Equal(5, array.GetInt32(0));
+        Assert.True(array.GetBoolean(1));
+        Assert.Equal(9, array.OptInt32(2, 9));
+        array.Clear();
+        Assert.Equal(0, array.Count);
+    }
 }

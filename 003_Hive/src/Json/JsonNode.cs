@@ -35,6 +35,32 @@ namespace Hive.Json
 
 
         /// <summary>
+        /// A container's typed reads take a JSON null element as an empty value, which fails or
+        /// gives the default as a value of another type does.
+        /// </summary>
+        internal static JsonNode OrEmpty( JsonNode node )
+        {
+            return node ?? new JsonValue();
+        }
+
+
+        /// <summary>
+        /// TryGet through the throwing Get: a missing, null or mistyped element gives false and the
+        /// type's default.
+        /// </summary>
+        internal static bool TryRead<T>( System.Func<T> read, out T value )
+        {
+            try {
+                value = read();
+            } catch {
+                value = default( T );
+                return false;
+            }
+            return true;
+        }
+
+
+        /// <summary>
         /// minify defaults to true and gives compact text. Pass false for indented output.
         /// </summary>
         public string ToJsonString(bool minify = true)
