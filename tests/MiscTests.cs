@@ -112,12 +112,7 @@ public class MiscTests
         World.InScene<LevelDefeatDialog>("LevelDefeatDialog");
         var message = World.Hold<AchievementMessage>();
         World.Gameplay();
-        Engine.Run(1f);
-        while (Character.IsCreated)
-        {
-            Character.Instance.TakeDamage(DamageType.Pierce);
-            Engine.Run(1.5f);
-        }
+        World.Die();
         Assert.False(Player.HaveNewAchievement);
 
         World.Press(Object.FindObjectOfType<LevelDefeatDialog>().replayButton);

@@ -44,17 +44,6 @@ public class ShopTests
         Engine.Run(0.5f);
     }
 
-    /// <summary>The hero, a second after his level starts, loses every heart.</summary>
-    static void Die()
-    {
-        Engine.Run(1f);
-        while (Character.IsCreated)
-        {
-            Character.Instance.TakeDamage(DamageType.Pierce);
-            Engine.Run(1.5f);
-        }
-    }
-
     [Fact]
     public void TheCarouselUnlocksCharactersAndSavesOnlyUnlockedOnes()
     {
@@ -189,8 +178,8 @@ public class ShopTests
         World.AssertNoErrors();
     }
 
-    [Fact]
-    public void PassingLevelTenOffersTheCharactersAtTheNextLevelStart()
+    /// <summary>Level ten is passed: the characters offer waits for the next level start.</summary>
+    static GameState CharactersOfferPending()
     {
         World.Fresh();
         LevelStartScene();
@@ -198,6 +187,13 @@ public class ShopTests
         var state = Hud();
         Player.CurrentLevel = 10;
         Player.LevelsUnlocked = 11;
+        return state;
+    }
+
+    [Fact]
+    public void PassingLevelTenOffersTheCharactersAtTheNextLevelStart()
+    {
+        var state = CharactersOfferPending();
         Assert.Equal((OfferType.Characters, 1200f), (state.currentOffer, state.currentOfferTime));
 
         state.TryStartLevel();
@@ -213,12 +209,7 @@ public class ShopTests
     [Fact]
     public void PayingForTheCharactersOfferUnlocksThemAllAndTheLevelStartFollows()
     {
-        World.Fresh();
-        LevelStartScene();
-        World.InScene<SpecialCharactersOfferDialog>("SpecialCharactersOfferDialog");
-        var state = Hud();
-        Player.CurrentLevel = 10;
-        Player.LevelsUnlocked = 11;
+        var state = CharactersOfferPending();
         InAppPurchases.TestOnlyMarkPaid(InAppProducts.AllCharacters);
 
         state.TryStartLevel();
@@ -241,10 +232,10 @@ public class ShopTests
         World.Gameplay();
         var hearts = Character.Instance.abilities.numberOfHearts;
 
-        Die();
+        World.Die();
         World.Press(Shown<LevelDefeatDialog>().replayButton);
         Assert.Null(Shown<SpecialLifeOfferDialog>());
-        Die();
+        World.Die();
         World.Press(Shown<LevelDefeatDialog>().replayButton);
         var offer = Shown<SpecialLifeOfferDialog>();
         World.Press(offer.extraLifeButton);

@@ -64,6 +64,17 @@ static class World
         return manager;
     }
 
+    /// <summary>The hero, a second after his level starts, loses every heart.</summary>
+    public static void Die()
+    {
+        Engine.Run(1f);
+        while (Character.IsCreated)
+        {
+            Character.Instance.TakeDamage(DamageType.Pierce);
+            Engine.Run(1.5f);
+        }
+    }
+
     /// <summary>The app as its first scene holds it: its delegate, launched in the first frame.</summary>
     public static AppDelegate Launch()
     {
