@@ -75,15 +75,7 @@ namespace UnityEngine
                 var file = FindFile(path, ".json");
                 if (file != null)
                     using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
-                    {
                         Fill(prefab, doc.RootElement);
-                        foreach (var property in doc.RootElement.EnumerateObject())
-                        {
-                            var part = typeof(Component).Assembly.GetType("UnityEngine." + property.Name);
-                            if (part != null && typeof(Component).IsAssignableFrom(part))
-                                Fill(prefab.GetComponent(part) ?? prefab.gameObject.AddComponent(part), property.Value);
-                        }
-                    }
                 return prefab;
             }
             return (Object)Activator.CreateInstance(type, true);
@@ -121,19 +113,23 @@ namespace UnityEngine
             return component;
         }
 
-        /// <summary>Sets each serialized field named in the JSON object, base classes' private fields too; a part that a
-        /// prefab's field holds takes the values given under that field's name, and "localPosition" places a part.</summary>
+        /// <summary>Sets each serialized field named in the JSON object, base classes' private fields too. On a prefab's
+        /// component, a part that a field holds takes the values given under that field's name, "localPosition" places
+        /// the component, and an engine component's name gives the object that component with its values.</summary>
         static void Fill(object target, JsonElement json)
         {
             foreach (var property in json.EnumerateObject())
             {
                 var field = SerializedFields(target.GetType()).FirstOrDefault(f => f.Name == property.Name);
+                var engineType = typeof(Component).Assembly.GetType("UnityEngine." + property.Name);
                 if (field != null && field.GetValue(target) is Component part)
                     Fill(part, property.Value);
                 else if (field != null)
                     field.SetValue(target, Convert(property.Value, field.FieldType));
-                else if (property.Name == "localPosition" && target is Component placed)
+                else if (target is Component placed && property.Name == "localPosition")
                     placed.transform.localPosition = (Vector3)Convert(property.Value, typeof(Vector3));
+                else if (target is Component owner && engineType != null && typeof(Component).IsAssignableFrom(engineType))
+                    Fill(owner.GetComponent(engineType) ?? owner.gameObject.AddComponent(engineType), property.Value);
             }
         }
 
