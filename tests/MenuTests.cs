@@ -110,11 +110,15 @@ public class MenuTests
     }
 
     [Fact]
-    public void TheEndlessButtonStartsLevelZeroThroughLevelStartDialog()
+    public void TheEndlessButtonStartsLevelZeroThroughLevelStartDialogAndClosingItShowsTheMenuButton()
     {
         Menus();
         Player.CurrentLevel = 3;
 
+        Press(Find<StartScreen>().infiniteGameButton);
+        Press(Find<LevelStartDialog>().closeButton);
+        Assert.False(World.Loaded("LevelStartDialog"));
+        Assert.True(GameState.Instance.showMenuButton);
         Press(Find<StartScreen>().infiniteGameButton);
         Press(Find<LevelStartDialog>().levelStartButton);
         Engine.Run(1f);

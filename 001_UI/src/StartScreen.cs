@@ -40,13 +40,13 @@ public class StartScreen : SceneScreen
 		GameState.Instance.state = GameStateType.InMenu;
 		GameState.Instance.showMenuButton = false;
 
-		// Only a "POSITIVE" result starts play, at level 0; any other result leaves the menu
-		// button hidden.
+		// The menu button is shown again whatever the result; only a "POSITIVE" result starts play,
+		// at level 0.
 		var intention = new DialogIntention <AnimationInTransition, AnimationOutTransition>("LevelStartDialog", null, (dialog, result) => 
 		{
+			GameState.Instance.showMenuButton = true;
 			if (result == "POSITIVE")
 			{
-				GameState.Instance.showMenuButton = true;
 				Player.CurrentLevel = 0;
 
 				// The scene is looked up again inside the callback rather than taken from this
