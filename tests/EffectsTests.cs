@@ -5,10 +5,11 @@ using Xunit;
 public class EffectsTests
 {
     [Fact]
-    public void FullFadeEndsEachWay()
+    public void FadesEndEachWayAndTheLastOneAskedForHolds()
     {
         World.Fresh();
         var fade = World.Hold<FullFade>();
+        var circle = World.Hold<CircleFade>();
         Engine.Step(0.1f);
 
         fade.FadeOut();
@@ -21,6 +22,21 @@ public class EffectsTests
         Engine.Run(1.5f);
 
         Assert.False(fade._renderer.enabled);
+
+        fade.FadeOut();
+        fade.FadeIn();
+        Engine.Run(1.5f);
+
+        Assert.True(fade._renderer.enabled);
+
+        circle.FadeOut();
+        Engine.Run(1.5f);
+        circle.FadeIn();
+        Engine.Run(0.3f);
+        circle.FadeOut();
+        Engine.Run(1.5f);
+
+        Assert.False(circle._renderer.enabled);
     }
 
     [Fact]

@@ -331,11 +331,14 @@ public class MenuTests
     [InlineData("likeButton", true, 5)]
     [InlineData("dislikeButton", true, 5)]
     [InlineData("closeButton", false, 0)]
-    public void RateUsAfterFiveWinsInARowRatesOrStartsTheSeriesAgain(string answer, bool rated, int series)
+    [InlineData("dislikeButton", true, 5, true)]
+    public void RateUsAfterFiveWinsInARowRatesOrStartsTheSeriesAgain(string answer, bool rated, int series, bool lastLevel = false)
     {
         Menus();
         Player.WinSeries = 4;
         PlayLevel(1);
+        if (lastLevel)
+            Player.CurrentLevel = Units.LevelsTotal;
 
         GameSessionState.Instance.FieldPassed();
         Engine.Run(1.5f);
@@ -346,7 +349,8 @@ public class MenuTests
         Assert.Equal(rated, Player.GameRated);
         Assert.Equal(series, Player.WinSeries);
         Assert.Equal(answer == "likeButton", Application.openedURLs.Contains(AppProfile.Instance.GetApplicationReviewPageUrl()));
-        Assert.True(World.Loaded("LevelCompleteDialog"));
+        Assert.Equal(!lastLevel, World.Loaded("LevelCompleteDialog"));
+        Assert.Equal(lastLevel, World.Loaded("LevelSelectDialog"));
         World.AssertNoErrors();
     }
 }

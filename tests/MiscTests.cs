@@ -14,18 +14,21 @@ public class MiscTests
     {
         World.Fresh();
         World.Launch();
-        World.Hud();
+        var hud = World.Hud();
         World.InScene<TreasuresDialog>("TreasuresDialog");
         Player.NumberOfStars = 12;
         Player.HaveNewAchievement = true;
 
         var chest = World.Hold<TreasureChestButton>();
         Engine.Step(1f / 60f);
+        hud.state = GameStateType.InGame;
+        Engine.Run(1f);
         World.Press(chest);
         Engine.Run(0.5f);
         var dialog = Object.FindObjectOfType<TreasuresDialog>();
         var icons = dialog.content.GetComponentsInChildren<AchievementIcon>(true);
 
+        Assert.Equal(GameStateType.InMenu, hud.state);
         Assert.Equal(20, icons.Length);
         Assert.False(Player.HaveNewAchievement);
         var scarab = icons.Single(i => i.type == AchievementType.GoldenScarab);

@@ -200,7 +200,12 @@ public class ShopTests
         var offer = Shown<SpecialCharactersOfferDialog>();
         Assert.Null(Object.FindObjectOfType<LevelStartDialog>());
         World.Press(offer.closeButton);
-        Assert.NotNull(Shown<LevelStartDialog>());
+        World.Press(Shown<LevelStartDialog>().closeButton);
+        Engine.Run(0.5f);
+        state.OpenSpecialOfferDialog();
+        World.Press(Shown<SpecialCharactersOfferDialog>().closeButton);
+        Engine.Run(0.5f);
+        Assert.True(state.menuButton.gameObject.activeSelf);
         Engine.Run(1200f, 1f);
         Assert.Equal(OfferType.Inactive, state.currentOffer);
         World.AssertNoErrors();

@@ -28,6 +28,7 @@ public class CircleFade : MonoBehaviour {
 	public float speed = 1f;
 
 	public void FadeIn(Transform target = null, bool fast = false) {
+		StopAllCoroutines();
 		if (fast) {
 			radius = 0f;
 			_renderer.enabled = true;
@@ -38,6 +39,7 @@ public class CircleFade : MonoBehaviour {
 	}
 
 	public void FadeOut(Transform target = null, bool fast = false) {
+		StopAllCoroutines();
 		if (fast) {
 			radius = Screen.width;
 			_renderer.enabled = false;

@@ -125,9 +125,11 @@ public class DeveloperTools : MonoBehaviour
 		levelsUnlocked.value = Player.LevelsUnlocked;
 		endlessDoubleGems.isOn = Player.EndlessDoubleGems;
 		endlessKeys.isOn = Player.EndlessKeys;
-		// At most one offer toggle comes on here, because currentOffer holds a single value.
-		charactersOffer.isOn = GameState.Instance.currentOffer == OfferType.Characters;
-		gemsOffer.isOn = GameState.Instance.currentOffer == OfferType.Gems;
+		// At most one offer toggle comes on here, because currentOffer holds a single value; it is
+		// read once, since turning a toggle off sets it Inactive.
+		OfferType offer = GameState.Instance.currentOffer;
+		charactersOffer.isOn = offer == OfferType.Characters;
+		gemsOffer.isOn = offer == OfferType.Gems;
 		firstStart.isOn = Player.FirstStart;
 	}
 

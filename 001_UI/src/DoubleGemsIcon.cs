@@ -24,9 +24,11 @@ public class DoubleGemsIcon: Button {
 	/// Empty matches none of the set methods, so the first Update always applies a full state.
 	/// </summary>
 	State currentState = State.Empty;
+	Vector3 iconPosition;
 
 	protected void Start()
 	{
+		iconPosition = doubleGemsIcon.transform.localPosition;
 		infinityIcon.color = doubleGemsEnabled;
 		// Once endless is owned, tapping does nothing; the purchase handler is only hooked up when
 		// endless is not owned.
@@ -65,6 +67,7 @@ public class DoubleGemsIcon: Button {
 			currentState = State.Enabled;
 			infinityIcon.SetSprite ("emptyDot");
 			doubleGemsIcon.StopAllTweens ();
+			doubleGemsIcon.transform.localPosition = iconPosition;
 		}
 		// Only the countdown text changes each frame; colors and sprites change only on a state
 		// switch.
@@ -78,13 +81,12 @@ public class DoubleGemsIcon: Button {
 			doubleGemsTime.Text = "0 : 00";
 			infinityIcon.SetSprite ("emptyDot");
 			currentState = State.Disabled;
-			// The starting position is recorded so that every bounce ends back at the same spot,
-			// wherever PositionBy moved it.
-			Vector3 localPosition = doubleGemsIcon.transform.localPosition;
+			// The position from Start is the home of every bounce, so each ends back at the same
+			// spot, wherever PositionBy moved it or a stopped bounce left it.
 			doubleGemsIcon.RunTween (new Tween.RepeatForever(new Tween.Sequence(
 				new Tween.Delay(1f),
 				new Tween.EaseExponentialOut(new Tween.PositionBy(0f, 15f, 0.4f, Space.Self)),
-				new Tween.EaseBounceOut(new Tween.PositionTo(localPosition, 0.6f))
+				new Tween.EaseBounceOut(new Tween.PositionTo(iconPosition, 0.6f))
 			)));
 		}
 	}
@@ -97,6 +99,7 @@ public class DoubleGemsIcon: Button {
 			infinityIcon.SetSprite ("infinityIcon");
 			currentState = State.Endless;
 			doubleGemsIcon.StopAllTweens ();
+			doubleGemsIcon.transform.localPosition = iconPosition;
 		}
 	}
 }

@@ -12,6 +12,7 @@ public class FullFade : MonoBehaviour {
 
     public void FadeIn(bool fast = false)
     {
+        StopAllCoroutines();
         if (fast)
         {
             _renderer.enabled = true;
@@ -24,6 +25,7 @@ public class FullFade : MonoBehaviour {
 
     public void FadeOut(bool fast = false)
     {
+        StopAllCoroutines();
         if (fast)
         {
             _renderer.enabled = false;

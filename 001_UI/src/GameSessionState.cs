@@ -226,7 +226,7 @@ public class GameSessionState : SceneScreen
                     Player.WinSeries = 0;
                 }
 
-                LevelEnd(true);
+                Passed();
             }));
     }
 

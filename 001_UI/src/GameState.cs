@@ -38,6 +38,7 @@ public class GameState : MonoBehaviour
 
 
 	GameStateType _state = GameStateType.NotInitialized;
+	GameStateType _nextState = GameStateType.NotInitialized;
 	bool _showMenuButton = true;
 	CanvasScaler _scaler;	
 
@@ -199,6 +200,7 @@ public class GameState : MonoBehaviour
 		{
 			if (_state != value)
 			{
+				_nextState = value;
 				// The first state change from NotInitialized applies at once with no slide; later
 				// changes slide the panel up 100 units, swap counters while hidden, then slide
 				// back.
@@ -230,11 +232,11 @@ public class GameState : MonoBehaviour
 		set
 		{
 			// Every assignment replays the slide, even when the caption already has the requested
-			// visibility.
+			// visibility. A state change whose slide is stopped here is applied in this one.
 			animated.transform.StopAllTweens();
 			animated.transform.RunTween(new Sequence(
 				new EaseExponentialIn(new PositionBy(0.0f, 100.0f, 0.4f, Space.Self)),
-				new InvokeAction(() => caption.gameObject.SetActive(value), false),
+				new InvokeAction(() => { if (_state != _nextState) SetState(_nextState); caption.gameObject.SetActive(value); }, false),
 				new EaseExponentialIn(new PositionTo(0.0f, 0.0f, 0.4f, Space.Self))
 			));
 		}
@@ -530,6 +532,7 @@ public class GameState : MonoBehaviour
 			"SpecialCharactersOfferDialog",
 			null,
 			delegate (Dialog dialog, string result) {
+				showMenuButton = true;
 				ProcessOfferDialog(dialog, result);
 			}
 		));
@@ -542,6 +545,7 @@ public class GameState : MonoBehaviour
 			"SpecialJemsOfferDialog",
 			null,
 			delegate (Dialog dialog, string result) {
+				showMenuButton = true;
 				ProcessOfferDialog(dialog, result);
 			}
 		));

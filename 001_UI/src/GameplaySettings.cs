@@ -95,7 +95,7 @@ public class GameplaySettings : MonoBehaviour
         gameplaySettingsButton.gameObject.SetActive(Player.DeveloperMode);
 
         // Copies are taken once here; later LoadAndShow reads the manager directly, and UpdateData
-        // replays every control so the copies catch up before they are assigned.
+        // replays every control so the copies catch up before the manager is given copies of them.
         fieldData = new GameFieldSettings(manager.fieldSettings);
         characterData = new CharacterSettings(manager.characterSettings);
 
@@ -420,8 +420,8 @@ public class GameplaySettings : MonoBehaviour
         spikesOnFieldIncrement.onValueChanged.Invoke(spikesOnFieldIncrement.value);
         spikesOnFieldMax.onValueChanged.Invoke(spikesOnFieldMax.value);
 
-        manager.fieldSettings = fieldData;
-        manager.characterSettings = characterData;
+        manager.fieldSettings = new GameFieldSettings(fieldData);
+        manager.characterSettings = new CharacterSettings(characterData);
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ public class ProgressBar : MonoBehaviour
 	public float maxValue
 	{
 		get { return _maxValue;}
-		// Only negatives are rejected; a zero maximum makes the fill width below divide by zero.
+		// Only negatives are rejected; a zero maximum leaves the fill below empty.
 		set { _maxValue = Mathf.Clamp(value, 0f, float.MaxValue); }
 	}		
 	[SerializeField]
@@ -36,7 +36,7 @@ public class ProgressBar : MonoBehaviour
 
 			Vector3 newScale = foregroung.scale;
 			// Fill spans the background width less 6 units: half of a 106-wide bar gives 50.
-			newScale.x = _currentValue / _maxValue * (background.scale.x - 6f);
+			newScale.x = _maxValue > 0f ? _currentValue / _maxValue * (background.scale.x - 6f) : 0f;
 			foregroung.scale = newScale;
 
 			// Both values are truncated, not rounded, in the label.

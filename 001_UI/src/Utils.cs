@@ -35,11 +35,11 @@ public static class Utils
     /// <param name="list">Array</param>
     public static void Shuffle<T>(this List<T> list)
     {
-        // Swaps each slot with a random slot anywhere in the list. An empty list or a single-item
-        // list is left as it is.
+        // Swaps each slot with a random slot from itself to the end, so every order is equally
+        // likely. An empty list or a single-item list is left as it is.
         for (int i = 0; i < list.Count; ++i)
         {
-            var k = Random.Next(0, list.Count);
+            var k = Random.Next(i, list.Count);
             var temp = list[i];
             list[i] = list[k];
             list[k] = temp;
@@ -297,6 +297,7 @@ public static class Utils
 			reader = XmlReader.Create(new StringReader(Resources.Load<TextAsset>(string.Format("Levels/levelSettings{0}", level)).text));
 		}
 		
+		using (reader)
 		while (reader.Read())
 		{
 			// Only elements that carry attributes are matched; unknown names are ignored, so a
@@ -424,7 +425,7 @@ public static class Utils
 				}
 			}
 		}
-		// Close is not in a finally block, so if parsing throws, the file handle stays open.
+		// The using above closes the file also when parsing throws.
 		reader.Close();
 	}
 
@@ -454,6 +455,7 @@ public static class Utils
 			reader = XmlReader.Create(new StringReader(Resources.Load<TextAsset>("Levels/globalSettings").text));
 		}
 		
+		using (reader)
 		while (reader.Read())
 		{
 			if (reader.HasAttributes)
