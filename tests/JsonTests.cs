@@ -28,6 +28,20 @@ public class JsonTests
         Assert.Null(json["nothing"]);
         Assert.Equal(new[] { "name", "levels", "ratio", "music", "quoted\"key\"", "nothing" },
             System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(((JsonObject)json).GetCollection(), e => e.Key)));
+
+        // A culture whose decimal separator is a comma reads and writes JSON's point all the same.
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            var ratios = JsonNode.ParseJsonString("[0.5]");
+            Assert.Equal(0.5f, ratios[0].ToSingle());
+            Assert.Equal("[0.5]", ratios.ToJsonString());
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

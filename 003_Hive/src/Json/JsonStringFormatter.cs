@@ -562,10 +562,8 @@ namespace Hive.Json
 
 				TokenType tokenType;
 				string token;
-				if (!ReadNextToken(out tokenType, out token, JsonReaderFlags.SkipComments))
-					return null;
-		
-				node = CreateNode(tokenType, token);
+				if (ReadNextToken(out tokenType, out token, JsonReaderFlags.SkipComments))
+					node = CreateNode(tokenType, token);
 			}
 			catch (Exception e)
 			{ 
@@ -594,10 +592,8 @@ namespace Hive.Json
 
 				TokenType tokenType;
 				string token;
-				if (!ReadNextToken(out tokenType, out token, JsonReaderFlags.SkipComments))
-					return null;
-		
-				node = CreateNode(tokenType, token);
+				if (ReadNextToken(out tokenType, out token, JsonReaderFlags.SkipComments))
+					node = CreateNode(tokenType, token);
 			}
 			catch (Exception e)
 			{ 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Hive.Json
 {
@@ -10,8 +11,8 @@ namespace Hive.Json
 	{
 		/// <summary>
 		/// Tries int first, then on overflow uint, long and ulong. For example "3000000000"
-		/// overflows int and becomes UInt32. Non-integers go to ParseFloat. Parsing uses the
-		/// current culture.
+		/// overflows int and becomes UInt32. Non-integers, and integers beyond ulong, go to
+		/// ParseFloat, which reads JSON's decimal point whatever the current culture.
 		/// </summary>
 		public static JsonValue Parse(string s)
 		{
@@ -38,7 +39,7 @@ namespace Hive.Json
 					return new JsonValue(ul);
 			}
 
-			throw new FormatException();
+			return ParseFloat(s);
 		}
 
 		/// <summary>
@@ -49,7 +50,7 @@ namespace Hive.Json
 		{
 			try
 			{
-				return new JsonValue(Single.Parse(s));
+				return new JsonValue(Single.Parse(s, CultureInfo.InvariantCulture));
 			}
 			catch (FormatException)
 			{ 
@@ -62,7 +63,7 @@ namespace Hive.Json
 			catch (OverflowException)
 			{ 
 				double d;
-				if (Double.TryParse(s, out d))
+				if (Double.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d))
 					return new JsonValue(d);
 			}
 
@@ -154,8 +155,8 @@ namespace Hive.Json
 
 		/// <summary>
 		/// An exact tag match returns the stored value directly. Otherwise it converts with
-		/// Convert.ChangeType. Failures, and the empty value, return the default only when
-		/// returnDefault is set, and throw otherwise.
+		/// Convert.ChangeType, in the invariant culture as JSON writes numbers. Failures, and the
+		/// empty value, return the default only when returnDefault is set, and throw otherwise.
 		/// </summary>
 		private T GetValue<T>(TypeCode typeCode, T defaultValue, bool returnDefault)
 		{
@@ -173,7 +174,7 @@ namespace Hive.Json
 			object value = null;
 			try
 			{
-				value = Convert.ChangeType(_value, typeCode);
+				value = Convert.ChangeType(_value, typeCode, CultureInfo.InvariantCulture);
 			}
 			catch (Exception e)
 			{
