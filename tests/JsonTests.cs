@@ -1,3 +1,4 @@
+using System.Globalization;
 using Hive.Json;
 using Xunit;
 
@@ -30,8 +31,8 @@ public class JsonTests
             System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(((JsonObject)json).GetCollection(), e => e.Key)));
 
         // A culture whose decimal separator is a comma reads and writes JSON's point all the same.
-        var culture = System.Globalization.CultureInfo.CurrentCulture;
-        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         try
         {
             var ratios = JsonNode.ParseJsonString("[0.5]");
@@ -40,7 +41,7 @@ public class JsonTests
         }
         finally
         {
-            System.Globalization.CultureInfo.CurrentCulture = culture;
+            CultureInfo.CurrentCulture = culture;
         }
     }
 
