@@ -12,11 +12,11 @@ public class AchievementsListButton : IconButton
     {
         OnPressed += delegate
         {
-            ShowTreasureDialog();
+            ShowAchievementsDialog();
         };
     }
 
-    private void ShowTreasureDialog()
+    private void ShowAchievementsDialog()
     {
         GameState.Instance.OpenAchievementDialog(closeCurrentDialog);
     }

@@ -55,20 +55,20 @@ public class BaseBackgroundBlock : MonoBehaviour
 
 	public static BaseBackgroundBlock Create(int columnIndex, int rowIndex, Transform parent, float scaleFactor)
 	{
-		var block = (BaseBackgroundBlock)Resources.Load<BaseBackgroundBlock>("Prefabs/UI/UIBackgroundBlock");	
-		var block2 = (BaseBackgroundBlock)Object.Instantiate(block, parent);
+		var prefab = Resources.Load<BaseBackgroundBlock>("Prefabs/UI/UIBackgroundBlock");	
+		var block = Object.Instantiate(prefab, parent);
 		float unitSize = (Units.ReferencePixelWidht / 10);
 
 		// A grid of ten blocks across the reference width; rows start 5.8 blocks up and blocks are
 		// centred in their cells.
-		block2.transform.localPosition = new Vector3(unitSize * (0.5f + columnIndex), unitSize * (5.8f + rowIndex), 0.5f);
-		block2.transform.localScale = Vector3.one * scaleFactor;
+		block.transform.localPosition = new Vector3(unitSize * (0.5f + columnIndex), unitSize * (5.8f + rowIndex), 0.5f);
+		block.transform.localScale = Vector3.one * scaleFactor;
 
-		block2.color = Utils.Random.Next(0, 4);
-		block2.skin = 6;
+		block.color = Utils.Random.Next(0, 4);
+		block.skin = 6;
 		// Next(0, 2) returns only 0 or 1, so the third texture index is never chosen here.
-		block2.texture = (BlockTexture)Utils.Random.Next(0, 2);
+		block.texture = (BlockTexture)Utils.Random.Next(0, 2);
 
-		return block2;
+		return block;
 	}
 }

@@ -34,7 +34,7 @@ public class CollectibleItem : TweenTarget {
 
     void Start () {
         SetSprite ();
-        updater = new CustomUpdater (0.3f, ColorUpdate);
+        updater = new CustomUpdater (0.3f, UpdateVisibility);
     }
 
     void SetSprite () {
@@ -114,7 +114,7 @@ public class CollectibleItem : TweenTarget {
             }
         }
 
-        // Touching a block means the item is buried again, so it is hidden until ColorUpdate finds
+        // Touching a block means the item is buried again, so it is hidden until UpdateVisibility finds
         // it clear of platforms.
         var block = collision.GetComponent<Block> ();
         if (block != null) {
@@ -265,7 +265,7 @@ public class CollectibleItem : TweenTarget {
     /// Runs every 0.3 s; a hidden item becomes visible once no platform overlaps a circle of a
     /// tenth of a cell around it.
     /// </summary>
-    void ColorUpdate () {
+    void UpdateVisibility () {
         if (_visible == false) {
             var result = Physics2D.OverlapCircleAll (transform.position, Units.CellSize * 0.1f, 1 << PhysicalLayers.Platform);
             _visible = (result.Length == 0);

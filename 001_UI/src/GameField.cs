@@ -324,12 +324,12 @@ public class GameField : MonoBehaviour
     {
         List<int> specialBlocksSizesList = new List<int>();
         int specialBlocksCount = 0;
-        // Despite its name, this is true for every row except the top one on Normal and row 0 on
-        // Inverted, so those rows never get special blocks.
-        bool lastRow = settings.type == GameFieldType.Normal ? (rowIndex + 1) < settings.blockLayers : rowIndex != 0;
+        // True for every row except the top one on Normal and row 0 on Inverted, so those rows
+        // never get special blocks.
+        bool notTopRow = settings.type == GameFieldType.Normal ? (rowIndex + 1) < settings.blockLayers : rowIndex != 0;
         // The draw here only tests whether any special type is enabled; the type actually used is
         // drawn again later.
-        if (lastRow && GetRandomSpecialBlockType() != BlockType.Simple && rowIndex % settings.spikesVerticalDistance == 0)
+        if (notTopRow && GetRandomSpecialBlockType() != BlockType.Simple && rowIndex % settings.spikesVerticalDistance == 0)
         {
             int targetSize = Utils.Random.Next(settings.minSpikesInLine, Mathf.Min(settings.maxSpikesInLine, settings.width) + 1);
             while (specialBlocksCount < targetSize)

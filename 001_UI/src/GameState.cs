@@ -115,8 +115,8 @@ public class GameState : MonoBehaviour
 
 		set 
 		{
-			// Three stars per level is the ceiling, so with 50 levels the count is held within 0
-			// to 150.
+			// Three stars per level is the ceiling, so the count is held within 0 to three times
+			// Units.LevelsTotal.
 			int value_clamped = Mathf.Clamp(value, 0, Units.LevelsTotal * 3);
 			Player.NumberOfStars = value_clamped;
 			this.starCounter.count = value_clamped;

@@ -41,8 +41,8 @@ public class TimeDistributedGameField : GameField {
         List<int> spikes = new List<int> ();
         int spikesGenerated = 0;
         // The top row of a normal field, or row 0 of other types, gets no spikes.
-        bool clearRow = settings.type == GameFieldType.Normal ? (rowIndex + 1) < settings.blockLayers : (rowIndex != 0);
-        if (clearRow && GetRandomSpecialBlockType () != BlockType.Simple && (rowIndex % settings.spikesVerticalDistance) == 0) {
+        bool notTopRow = settings.type == GameFieldType.Normal ? (rowIndex + 1) < settings.blockLayers : (rowIndex != 0);
+        if (notTopRow && GetRandomSpecialBlockType () != BlockType.Simple && (rowIndex % settings.spikesVerticalDistance) == 0) {
             int numberOfSpikesInLine = Utils.Random.Next (settings.minSpikesInLine, Mathf.Min (settings.maxSpikesInLine, settings.width) + 1);
             while (spikesGenerated < numberOfSpikesInLine) {
                 int spikeSize = Utils.Random.Next (settings.minSpikeSize > 0 ? settings.minSpikeSize : 1, settings.maxSpikeSize + 1);
