@@ -12,9 +12,7 @@ public static class Achievements
     {
         // The id passed in is used as given; the stored key is always prefixed with
         // "Achievements." so it cannot collide with leaderboard keys.
-        string id = null;
-        id = googlePlayId;
-        return new Achievement("Achievements." + idSuffix, id, minValue, maxValue);
+        return new Achievement("Achievements." + idSuffix, googlePlayId, minValue, maxValue);
     }
 
     /// <summary>

@@ -131,7 +131,7 @@ public class BackgroundTileMap : MonoBehaviour
 		}
 
 		var prefab = Resources.Load<BackgroundTileMap>("Prefabs/backgroundPrefab");
-		var blocks = Instantiate(prefab, field.transform) as BackgroundTileMap;
+		var blocks = Instantiate(prefab, field.transform);
 		blocks.transform.localPosition = position;
 
 		// Tiles are drawn at 140 units and scaled to the cell size.

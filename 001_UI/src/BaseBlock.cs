@@ -100,7 +100,7 @@ public class BaseBlock : MonoBehaviour
 	public static BaseBlock Create(int columnIndex, int rowIndex, Transform parent, float scaleFactor)
 	{
 		BaseBlock prefab = Resources.Load<BaseBlock>("Prefabs/UI/UIBlock");
-		BaseBlock block = (BaseBlock)Instantiate(prefab, parent);
+		BaseBlock block = Instantiate(prefab, parent);
 		// One block is a tenth of the reference width; rows are lifted by 2.5 blocks and columns
 		// centred by half a block.
 		float referenceBlockSize = Units.ReferencePixelWidht / 10f;

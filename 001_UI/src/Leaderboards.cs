@@ -10,9 +10,7 @@ public static class Leaderboards
     {
         // The id passed in is used as given; the stored key is always prefixed with
         // "Leaderboards.".
-        string id = null;
-        id = googlePlayId;
-        return new Leaderboard("Leaderboards." + idSuffix, id);
+        return new Leaderboard("Leaderboards." + idSuffix, googlePlayId);
     }
     
 	private static Leaderboard _myLeaderboard1;

@@ -45,8 +45,7 @@ public class PageSelector : MonoBehaviour
 		{
 			// Position is clamped into range, negated and divided by width, giving 1-based pages:
 			// x = -1.5 * width gives page 2.
-			float pageNumber = Mathf.Floor( -Mathf.Clamp(content.anchoredPosition.x, maxRightOffset, maxLeftOffset) / width ) + 1.0f;
-			return (int)pageNumber;
+			return (int)(Mathf.Floor( -Mathf.Clamp(content.anchoredPosition.x, maxRightOffset, maxLeftOffset) / width ) + 1.0f);
 		}
 	}
 

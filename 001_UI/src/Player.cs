@@ -35,8 +35,7 @@ public sealed class Player : PlayerData
                 timePassed = (float)secondsPassed.TotalSeconds;
             }
 
-            float timeForNextKey = _timeForNextKey.GetValue();
-            return timeForNextKey + timePassed;
+            return _timeForNextKey.GetValue() + timePassed;
         }
         set
         {

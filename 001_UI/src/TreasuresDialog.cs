@@ -46,7 +46,7 @@ public class TreasuresDialog : Dialog
 				// achievement 0 ends up in the top row.
 				int index = k + (4 - i) * 4;
 				var achievement = GameCenter.Achievements[index];
-				var icon = (AchievementIcon)UnityEngine.Object.Instantiate(Resources.Load<AchievementIcon>("Prefabs/UI/achievementIcon"), content);
+				var icon = UnityEngine.Object.Instantiate(Resources.Load<AchievementIcon>("Prefabs/UI/achievementIcon"), content);
 
 				// Four columns spaced 2/9 of the width apart, starting one third left of centre;
 				// five rows spaced 1/7 of the height apart, starting 2/7 below centre.

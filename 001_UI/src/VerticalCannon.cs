@@ -12,7 +12,7 @@ public class VerticalCannon : BasicCannon
     {
         if( Physics2D.Linecast( transform.position, topCheck.position, 1 << PhysicalLayers.Platform ) == false )
         {
-            Fire (0f + 1f);
+            Fire (1f);
         }
     }
 

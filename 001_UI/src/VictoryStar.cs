@@ -17,7 +17,7 @@ public class VictoryStar : TweenTarget
 			),
 			new Union(
 				ChangePosition.ByZ(+0.5f, transitionTime),
-				ChangeScale.ToXY((1.0f), (1.0f), transitionTime),
+				ChangeScale.ToXY(1.0f, 1.0f, transitionTime),
 				new InvokeDelegate((target) => {
 					SoundManager.Instance.PlaySfx("Audio/Sound/ui_star");
 				})

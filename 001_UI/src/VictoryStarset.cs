@@ -29,7 +29,7 @@ public class VictoryStarset : TweenTarget
 
 	private void ShowConfetti()
 	{
-		var confetti = (ParticleSystem)GameObject.Instantiate(Resources.Load<ParticleSystem>("Particles/Confetti"));
+		var confetti = GameObject.Instantiate(Resources.Load<ParticleSystem>("Particles/Confetti"));
 		confetti.transform.position = Help.Translate(this.transform.position, 0, 100, -10);
 		// Parented to the camera so the confetti follows the view.
 		confetti.transform.parent = Game.Instance.WorldCamera.transform;
