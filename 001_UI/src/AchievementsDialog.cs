@@ -30,29 +30,27 @@ public class AchievementsDialog : Dialog
         // Four pages of five buttons make 20 entries, indices 0 to 19; the page label text
         // hard-codes the same 4.
         const int pagesCount = 4;
-        selector.Init(640f, pagesCount);
+        selector.Init(Units.ReferencePixelWidht, pagesCount);
 
         selector.PageSwitched.AddListener(delegate
         {
             pageNumber.Text = string.Format("{0} / 4", selector.currentPageNumber);
         });
 
-        const int pageTechItems = 5;
+        const int itemsOnPage = 5;
 
         for (int i = 0; i < pagesCount; i++)
         {
-            for (int j = 0; j < pageTechItems; j++)
+            for (int j = 0; j < itemsOnPage; j++)
             {
-                var index = j + i * pageTechItems;
+                var index = j + i * itemsOnPage;
                 var achivementButton = Instantiate(Resources.Load<AchivementButton>("Prefabs/UI/achievementButton"), content);
 
                 // Each page is offset by a full reference width. Rows go from 2/7 of the height
                 // down in 1/7 steps: row 0 at 2/7, row 4 at -2/7.
-                var pos = new Vector3(Units.ReferencePixelWidht * i,
+                achivementButton.transform.localPosition = new Vector3(Units.ReferencePixelWidht * i,
                     Units.ReferencePixelHeight * (2f / 7f - 1f / 7f * j),
                     -1);
-                
-                achivementButton.transform.localPosition = pos;
 
                 achivementButton.index = index;
             }

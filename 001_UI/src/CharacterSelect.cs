@@ -91,8 +91,8 @@ public class CharacterSelect: MonoBehaviour {
 		if (IsLockedPromoCharacter((CharacterType) currentCharacter)) { 
 			levelStartButton.gameObject.SetActive (false);
 		}
-		likeUsButton.gameObject.SetActive (!Player.LikeCharacterUnlocked && currentCharacter == 1);
-		playMovieButton.gameObject.SetActive (!Player.MovieCharacterUnlocked && currentCharacter == 2);
+		likeUsButton.gameObject.SetActive (!Player.LikeCharacterUnlocked && (CharacterType) currentCharacter == CharacterType.Tiger);
+		playMovieButton.gameObject.SetActive (!Player.MovieCharacterUnlocked && (CharacterType) currentCharacter == CharacterType.Prisoner);
 		buyCharacterButton.gameObject.SetActive (currentCharacter >= Player.CharactersUnlocked && currentCharacter >= 3);
 		// Character.Prices is indexed by character index, so it needs an entry for every page or
 		// this throws.
