@@ -650,8 +650,7 @@ namespace Hive.Json
 				if (tokenType == TokenType.ArrayEnd)
 					break;
 
-				JsonNode node = CreateNode(tokenType, token);
-				arr.Add(node);
+				arr.Add(CreateNode(tokenType, token));
 
 				// If input ends here, tokenType still holds the element's type and throws only
 				// when it is not ArrayEnd.
@@ -689,9 +688,7 @@ namespace Hive.Json
 					throw new FormatException();
 
 				ReadNextToken(out tokenType, out token, JsonReaderFlags.SkipComments);
-				JsonNode node = CreateNode(tokenType, token);
-
-				obj.Add(key, node);
+				obj.Add(key, CreateNode(tokenType, token));
 
 				ReadNextToken(out tokenType, out token, JsonReaderFlags.SkipComments);
 				if (tokenType == TokenType.ObjectEnd)
